@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+using Galdevia.JalvaNo.SecurityManager;
+using ManagedSecurity;
+
+namespace Galdevia.JalvaNo.SecurityManager
+{
+}
