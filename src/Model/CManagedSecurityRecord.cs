@@ -1,0 +1,42 @@
+namespace Galdevia.JalvaNo.SecurityManager
+{
+    /// <summary>
+    /// Base of the security settings records: the record version that the views compare with.
+    /// </summary>
+    public class CManagedSecurityRecord
+    {
+        public int Version { get; set; }
+
+        /// <summary>
+        /// The settings version of each release.
+        /// </summary>
+        public static class Versions
+        {
+            public const ManagedSecSettingsVersion Release_5_0 = ManagedSecSettingsVersion.Version3;
+            public const ManagedSecSettingsVersion Release_6x = ManagedSecSettingsVersion.Version4;
+            public const ManagedSecSettingsVersion Release_7_1 = ManagedSecSettingsVersion.Version6;
+            public const ManagedSecSettingsVersion Release_8_0 = ManagedSecSettingsVersion.Version8;
+            public const ManagedSecSettingsVersion Release_8_1 = ManagedSecSettingsVersion.Version9;
+            public const ManagedSecSettingsVersion Release_9_1 = ManagedSecSettingsVersion.Version11;
+            public const ManagedSecSettingsVersion Release_10_0 = ManagedSecSettingsVersion.Version14;
+        }
+
+        /// <summary>
+        /// Rights of the security administration service.
+        /// </summary>
+        public enum AdministrationServiceAccessRights : uint
+        {
+            RightsGroupsAndUsers = 0x01,
+            AccessRightsGroupsAndUsers = 0x02
+        }
+
+        /// <summary>
+        /// Web service rights that a group keeps whatever else is changed.
+        /// </summary>
+        public enum NonRemovableServiceAccessRights : uint
+        {
+            AllowRemoteAccess = 0x01,
+            AllowWriteDirectory = 0x02
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System.Collections;
+using System.Xml.Serialization;
+
+namespace Galdevia.JalvaNo.SecurityManager
+{
+    /// <summary>
+    /// The rights a group holds on one service, keyed by the service's GUID.
+    /// </summary>
+    public class ManagedCfgSecSARGroupEntry
+    {
+        public string ServiceGuid { get; set; }
+        public uint ServiceAccessFlags { get; set; }
+    }
+
+    /// <summary>
+    /// A rights group: a name and the rights it holds on each service.
+    /// </summary>
+    public class ManagedCfgSecSARGroup
+    {
+        public string GUID { get; set; } = System.Guid.NewGuid().ToString();
+        public string GroupName { get; set; } = string.Empty;
+
+        [XmlArrayItem(typeof(ManagedCfgSecSARGroupEntry))]
+        public ArrayList ManagedCfgSecSARGroupEntries { get; set; } = new ArrayList();
+
+        private ManagedCfgSecSARGroupEntry GetEntry(ManagedCfgSecService svc, bool bCreate)
+        {
+            foreach (ManagedCfgSecSARGroupEntry entry in ManagedCfgSecSARGroupEntries)
+            {
+                if (entry.ServiceGuid == svc.GUID)
+                    return entry;
+            }
+            if (!bCreate)
+                return null;
+            ManagedCfgSecSARGroupEntry newEntry = new ManagedCfgSecSARGroupEntry();
+            newEntry.ServiceGuid = svc.GUID;
+            ManagedCfgSecSARGroupEntries.Add(newEntry);
+            return newEntry;
+        }
+
+        /// <summary>
+        /// Adds the rights bits to what the group holds on svc.
+        /// </summary>
+        public bool AddRights(ManagedCfgSecService svc, uint rights)
+        {
+            GetEntry(svc, true).ServiceAccessFlags |= rights;
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the rights bits; false when the group held nothing on svc.
+        /// </summary>
+        public bool RevokeRights(ManagedCfgSecService svc, uint rights)
+        {
+            ManagedCfgSecSARGroupEntry entry = GetEntry(svc, false);
+            if (entry == null)
+                return false;
+            entry.ServiceAccessFlags &= ~rights;
+            return true;
+        }
+
+        /// <summary>
+        /// True when the group holds every bit of rights on svc.
+        /// </summary>
+        public bool HasRights(ManagedCfgSecService svc, uint rights)
+        {
+            ManagedCfgSecSARGroupEntry entry = GetEntry(svc, false);
+            return entry != null && (entry.ServiceAccessFlags & rights) == rights;
+        }
+
+        /// <summary>
+        /// Replaces the operator rights (the bits above the low byte) that the group holds on svc
+        /// with those of rights; the low byte of service rights is kept.
+        /// </summary>
+        public bool SetUserRights(ManagedCfgSecService svc, uint rights)
+        {
+            ManagedCfgSecSARGroupEntry entry = GetEntry(svc, true);
+            entry.ServiceAccessFlags = (entry.ServiceAccessFlags & 0xFFu) | (rights & ~0xFFu);
+            return true;
+        }
+    }
+}

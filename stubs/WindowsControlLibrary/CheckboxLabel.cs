@@ -1,0 +1,18 @@
+// Stand-in for the CheckboxLabel control of the WindowsControlLibrary assembly, which cannot be
+// had: a label that toggles its linked check box when clicked.
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+    public class CheckboxLabel : Label
+    {
+        public CheckBox LinkedCheckBox { get; set; }
+    }
+
+    /// <summary>
+    /// A check box shown without its own text, labelled by a CheckboxLabel.
+    /// </summary>
+    public class NoLabelCheckBox : CheckBox
+    {
+    }
+}
