@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Galdevia.JalvaNo.SecurityManager;
-using ManagedSecurity;
 using System.Collections;
-using Galdevia.JalvaNo.SecurityManager.Network;
-using SecurityManagerViewProxy;
 using System.Diagnostics;
 
 namespace Galdevia.JalvaNo.SecurityManager

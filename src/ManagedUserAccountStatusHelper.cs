@@ -1,7 +1,6 @@
 using Galdevia.JalvaNo.SecurityManager.DataServices;
 using UpgdWiz;
 using Galdevia.JalvaNo.SecurityManager.Properties;
-using Galdevia.JalvaNo.ServiceAccess;
 
 namespace Galdevia.JalvaNo.SecurityManager
 {

@@ -5,7 +5,6 @@ using UpgdWiz;
 using Galdevia.JalvaNo.SecurityManager.DataServices;
 using Galdevia.JalvaNo.SecurityManager.Properties;
 using System.Runtime.InteropServices;
-using SecurityManager;
 
 namespace Galdevia.JalvaNo.SecurityManager
 {

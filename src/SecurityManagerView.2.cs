@@ -7,11 +7,8 @@ using System.Net.Security;
 using System.Diagnostics;
 using System.Resources;
 
-using Galdevia.JalvaNo.CoreServices;
 using Galdevia.JalvaNo.SecurityManager;
-using Galdevia.JalvaNo.ServiceLibrary;
 using Galdevia.JalvaNo.SecurityManager.Iterfaces;
-using Galdevia.JalvaNo.SecurityManager.Security;
 using UpgdWiz;
 
 namespace Galdevia.JalvaNo.SecurityManager
@@ -227,13 +224,13 @@ namespace Galdevia.JalvaNo.SecurityManager
         private void SelectView(eSecurityMode mode)
         {
             // All section lists are hidden first so at most one is visible after the switch.
-            // UNINITIALISED returns with all of them hidden.
+            // NULLMODE returns with all of them hidden.
             m_lstSystemGroup.Visible = false;
             m_lstServicesGroup.Visible = false;
             m_lstUsersGroup.Visible = false;
             m_lstGroupsGroup.Visible = false;
 
-            if (mode == eSecurityMode.UNINITIALISED)
+            if (mode == eSecurityMode.NULLMODE)
             {
                 return;
             }

@@ -14,35 +14,13 @@ using UpgdWiz;
 using Galdevia.JalvaNo.SecurityManager;
 using Galdevia.JalvaNo.SecurityManager.DataServices;
 using Galdevia.JalvaNo.SecurityManager.Iterfaces;
-using Galdevia.JalvaNo.SecurityManager.JuneNamespace;
-using Galdevia.JalvaNo.SecurityManager.JulyNamespace;
-using Galdevia.JalvaNo.SecurityManager.MarchNamespace;
-using Galdevia.JalvaNo.SecurityManager.SeptNamespace;
-using Galdevia.JalvaNo.SecurityManager.GenericControls;
-using Galdevia.JalvaNo.SecurityManager.Utilities;
-using Galdevia.JalvaNo.SecurityManager.MyCollections;
-using Galdevia.JalvaNo.SecurityManager.NavOctober;
 
 using Galdevia.JalvaNo.Localise;
-using Galdevia.JalvaNo.UXCommon;
-using Galdevia.JalvaNo.WhoIsService;
 
 namespace Galdevia.JalvaNo.SecurityManager
 {
     public partial class SecurityManagerView : System.Windows.Forms.UserControl, ISecurityManagerView, IViewBase
     {
-        private bool m_InitialInstallation = false;
-
-        private bool m_loadedEASGEnabled;
-
-        private WISystems m_CurrentWISystem;
-
-        private SecurityValidation m_SecurityValidation;
-
-        // Current configuration data for the system
-        private ManagedCfgSecurity m_ManagedCfgSecurity;
-        private ManagedCfgSecurity m_ManagedCfgSecurityPersist;  //Make a second copy of the config to save. 
-
         /// <summary>
         /// Signs in to the selected system and loads its security settings into two
         /// ManagedCfgSecurity copies. Returns true only when both copies were loaded. Every cancel,
@@ -381,7 +359,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 // loaded configuration. Otherwise the service user password is
                                 // changed.
                                 if (ChangeServiceUserPassword(m_CurrentWISystem,
-                                    (m_CurrentWISystem.Version9p1AndHigher && m_CurrentWISystem.UserName == CfgSecurity.GlobalSecurity.AdminName) ? ePasswordType.SecurityAdministrator : ePasswordType.Service,
+                                    (m_CurrentWISystem.Version9p1AndHigher && m_CurrentWISystem.UserName == CfgSecurity.GlobalSecurity.AdminName) ? ePasswordType.SecurityAdministrator : ePasswordType.ServiceUser,
                                     m_appData.SecureCommunications, ref sMsg, 1))
                                 {
                                     success = (Byte)1;
@@ -428,7 +406,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             {
                                 String sMsg = "";
                                 isChanged = ChangeServiceUserPassword(m_CurrentWISystem,
-                                    (m_CurrentWISystem.Version9p1AndHigher && m_CurrentWISystem.UserName == CfgSecurity.GlobalSecurity.AdminName) ? ePasswordType.SecurityAdministrator : ePasswordType.Service,
+                                    (m_CurrentWISystem.Version9p1AndHigher && m_CurrentWISystem.UserName == CfgSecurity.GlobalSecurity.AdminName) ? ePasswordType.SecurityAdministrator : ePasswordType.ServiceUser,
                                     m_appData.SecureCommunications, ref sMsg, ipoServiceAccess.Result.Data);
                                 if (!isChanged)
                                 {
@@ -627,43 +605,6 @@ namespace Galdevia.JalvaNo.SecurityManager
 
             return procedureSuccessStatus;
         }
-
-        public WISystems LoggedInUser
-        {
-            get
-            {
-                return m_CurrentWISystem;
-            }
-        }
-
-        /// <summary>
-        /// Backed by a static field, so every view shares one AppData.
-        /// </summary>
-        public static AppData appData
-        {
-            get
-            {
-                return m_appData;
-            }
-            set
-            {
-                m_appData = value;
-            }
-        }
-
-        public ManagedCfgSecurity CfgSecurity
-        {
-            get
-            {
-                return m_ManagedCfgSecurity;
-            }
-        }
-
-        /// <summary>
-        /// Static, so a primary end point recorded by one view is used by all.
-        /// </summary>
-        static string m_primarySysEndPoint;
-        static AppData m_appData;
 
         public bool NeedsSend { get; set; }
         public bool CanClose { get; set; }

@@ -6,7 +6,6 @@ using Galdevia.JalvaNo.SecurityManager.DataServices;
 using UpgdWiz;
 using System.Net.Sockets;
 using Galdevia.JalvaNo.SecurityManager.Properties;
-using DataServicesSecurity;
 using System.Net;
 using System.Net.NetworkInformation;
 using ChangePasswordNamespace;

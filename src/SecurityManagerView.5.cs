@@ -126,7 +126,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 // password, and any other user changes a service password.
                                 // Result.Data from the failed login is passed through to the
                                 // change.
-                                changed = ChangeServiceUserPassword(system, (system.Version9p1AndHigher && system.UserName == "security") ? ePasswordType.Security : ePasswordType.Service, _appData.SecureCommunications, ref errorString, iposervice.Result.Data);
+                                changed = ChangeServiceUserPassword(system, (system.Version9p1AndHigher && system.UserName == "security") ? ePasswordType.SecurityAdministrator : ePasswordType.ServiceUser, _appData.SecureCommunications, ref errorString, iposervice.Result.Data);
                                 if (!changed)
                                 {
                                     string str = null;
@@ -266,6 +266,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 WISystems currentsystemClone = new WISystems(currentSystem);
                 int loginFailCounter = 0;
                 MemoryStream ms = null;
+                DialogResult userResult = DialogResult.None;
                 do
                 {
                     byte journal = 1;
@@ -284,7 +285,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             return retVal;
                         }
                     }
-                    DialogResult userResult = DialogResult.None;
+                    userResult = DialogResult.None;
                     // An iRet of -1 together with certificate error text shows a certificate
                     // prompt. Its answer can be replaced by one of the branches below.
                     if (host.iRet == -1 &&
@@ -323,7 +324,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             // The password is changed only when the user answers Yes, and the last
                             // argument is fixed at 1 here. Answering No falls through and loads
                             // data with the current login.
-                            if (ChangeServiceUserPassword(currentSystem, (currentSystem.Version9p1AndHigher && currentSystem.UserName == "security") ? ePasswordType.Security : ePasswordType.Service, _appData.SecureCommunications, ref errorString, 1))
+                            if (ChangeServiceUserPassword(currentSystem, (currentSystem.Version9p1AndHigher && currentSystem.UserName == "security") ? ePasswordType.SecurityAdministrator : ePasswordType.ServiceUser, _appData.SecureCommunications, ref errorString, 1))
                             {
                                 //login with the new password
                                 journal = 1;
@@ -375,7 +376,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             {
                                 string errorString = "";
                                 bool changed = false;
-                                changed = ChangeServiceUserPassword(currentSystem, (currentSystem.Version9p1AndHigher && currentSystem.UserName == "security") ? ePasswordType.Security : ePasswordType.Service, _appData.SecureCommunications, ref errorString, iposervice.Result.Data);
+                                changed = ChangeServiceUserPassword(currentSystem, (currentSystem.Version9p1AndHigher && currentSystem.UserName == "security") ? ePasswordType.SecurityAdministrator : ePasswordType.ServiceUser, _appData.SecureCommunications, ref errorString, iposervice.Result.Data);
                                 if (!changed)
                                 {
                                     string str = null;

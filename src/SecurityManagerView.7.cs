@@ -8,8 +8,6 @@ using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Galdevia.JalvaNo.SecurityManager.Iterfaces;
-using LegacySettings;
-using Common.Services;
 
 namespace Galdevia.JalvaNo.SecurityManager
 {

@@ -10,12 +10,7 @@ using System.Windows.Forms;
 using Galdevia.JalvaNo.SecurityManager.DataServices;
 using Galdevia.JalvaNo.SecurityManager.Iterfaces;
 using Galdevia.JalvaNo.SecurityManager.Properties;
-using Galdevia.JalvaNo.Serialization.ConfigSupport;
-using ConfigSupport;
 using UpgdWiz;
-using WhoIs;
-using WhoIs2;
-using WhoIs2.ADDomain.DataMgr;
 
 namespace Galdevia.JalvaNo.SecurityManager
 {
@@ -566,8 +561,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         // Moves to the next group
         private void MoveNextGroupHandler(object sender)
         {
-            System.Windows.
-            ListView.SelectedIndexCollection c = m_lstGroupsGroup.SelectedIndices;
+            System.Windows.Forms.ListView.SelectedIndexCollection c = m_lstGroupsGroup.SelectedIndices;
             if (c.Count == 0)
             {
                 m_groupDetails.CanMoveNext = false;

@@ -6,8 +6,6 @@ using System.Threading;
 using System.Drawing;
 using System.Drawing.Text;
 using Galdevia.JalvaNo.SecurityManager.DataServices;
-using Galdevia.JalvaNo.FilesystemLib;
-using Galdevia.JalvaNo.SecurityManager.Presentation;
 
 namespace Galdevia.JalvaNo.SecurityManager
 {

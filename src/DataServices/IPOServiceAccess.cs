@@ -710,6 +710,19 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
                     UnlockSecurityData,
                     ChangePassword,
         } ;
+        /// <summary>
+        /// Byte offsets of a service access packet: the message code, the connection id and the
+        /// payload length (high byte first), then the payload.
+        /// </summary>
+        internal enum ePacketOffsets
+        {
+            ServiceAccessMessageCode = 0,
+            ConnectionID_h = 1,
+            ConnectionID_l = 2,
+            Length_h = 3,
+            Length_l = 4,
+            Data = 5
+        }
         public enum eMsgType 
         {
                     MsgTypeCommand=1,

@@ -186,7 +186,9 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
         /// </summary>
         SecurityAdministrator = 0x05,
         HTTP = 0x07,
-        WebServices = 0x08 // for the file IO in the next version of SMGR
+        WebServices = 0x08, // for the file IO in the next version of SMGR
+        DirectWebsocketContainer = 0x09, // a container unit, reached first through its websocket service
+        ServiceAccessWeb = 0x0A
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using Galdevia.JalvaNo.SecurityManager.DataServices;
-using Galdevia.JalvaNo.ServiceAccess;
 using UpgdWiz;
 
 namespace Galdevia.JalvaNo.SecurityManager.Iterfaces
