@@ -8,6 +8,7 @@ namespace Galdevia.JalvaNo.SecurityManager
     {
         public string AdminName { get; set; } = "security";
         public string AdminPassword { get; set; } = string.Empty;
+        public ManagedPwdComplexity AdminPwdComplexity { get; set; } = ManagedPwdComplexity.Low;
         public bool UniqueAdministratorFlag { get; set; }
         public int ServiceUserNameSize { get; set; } = 6;
         public int ServiceUserPwdSize { get; set; } = 8;
