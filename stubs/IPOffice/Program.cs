@@ -4,7 +4,7 @@
 // central-access web service (HTTPS), and keeps the unit's security settings in a data file.
 // Usage: mono IPOffice.exe [--address 127.0.0.1] [--data FILE] [--name NAME] [--type TYPE]
 //        [--version 11.1.0.0] [--mode StandardMode] [--mac 02:00:00:00:00:01] [--container]
-//        [--auth plain|aes|hmac] [--web-port PORT]
+//        [--auth plain|aes|hmac] [--web-port PORT (default: AppData.SECentralAccessPort)]
 using System;
 using System.IO;
 using System.Net;
@@ -27,7 +27,7 @@ namespace IPOffice
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             IPAddress address = IPAddress.Loopback;
             string data = "IPOfficeSecurity.xml";
-            int webPort = SslTcpClient.GetPortForService(ManagedCfgSecService.ServiceId.DevicePortalWebServices, true);
+            int webPort = new AppData().SECentralAccessPort;
             Unit unit = null;
             try
             {
