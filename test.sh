@@ -4,7 +4,10 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build src/SecurityManager.csproj -nologo -v q
+dotnet build stubs/IPOffice/IPOffice.csproj -nologo -v q
 dotnet build tests/SecurityManager.Tests/SecurityManager.Tests.csproj -nologo -v q
+# Mono trusts the unit stand-in's TLS certificate only once it is in the user's store.
+cert-sync --user stubs/IPOffice/unit.pem >/dev/null
 set +e
 out=tests/SecurityManager.Tests/bin/Debug/net48
 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
