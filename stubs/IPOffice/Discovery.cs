@@ -4,7 +4,7 @@
 //   reply:   one datagram back to the sender, UTF-8 text of "key=value" lines ended by "\n":
 //            name=<unit name>
 //            type=<unit type, e.g. IP 500 V2>
-//            version=<software version, major.minor.build, e.g. 11.1.100>
+//            version=<software version as WISystems.Version reads it, e.g. 11.1.0.0>
 //            mode=<a WISystems.IPOMode member name, e.g. StandardMode>
 //            mac=<MAC address, six hex pairs split by ':'>
 //            container=<1 when the unit is a container reached through its web socket, else 0>

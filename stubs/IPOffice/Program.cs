@@ -49,7 +49,7 @@ namespace IPOffice
                         case "--mode": unit.Mode = args[++i]; break;
                         case "--mac": unit.MAC = args[++i]; break;
                         case "--container": unit.Container = true; break;
-                        case "--auth": unit.AuthMethod = (byte)Array.IndexOf(new[] { "hmac", "plain", "aes" }, args[++i]); break;
+                        case "--auth": unit.AuthMethod = (byte)Array.IndexOf(new[] { "hmac", "plain", "aes" }, args[++i]); if (unit.AuthMethod > 2) goto default; break;
                         case "--web-port": webPort = int.Parse(args[++i]); break;
                         default: throw new ArgumentException("unknown option " + args[i]);
                     }
