@@ -190,17 +190,24 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// The complexity the general settings ask of service user passwords.
+        /// The settings the view is editing, whose general settings and other users the rules
+        /// need; null while no view is open.
         /// </summary>
-        private static ManagedPwdComplexity UserPwdComplexity
+        private static ManagedCfgSecurity CfgSecurity
         {
-            get
+            get { return SecurityManagerView.Instance == null ? null : SecurityManagerView.Instance.CfgSecurity; }
+        }
+
+        private bool UserNameInUse(string name)
+        {
+            if (CfgSecurity == null)
+                return false;
+            foreach (ManagedCfgSecServiceUser user in CfgSecurity.ManagedCfgSecServiceUsers)
             {
-                SecurityManagerView view = SecurityManagerView.Instance;
-                if (view == null || view.CfgSecurity == null || view.CfgSecurity.GlobalSecurity == null)
-                    return ManagedPwdComplexity.Low;
-                return view.CfgSecurity.GlobalSecurity.ServiceUserPwdComplexity;
+                if (user.GUID != m_ManagedCfgSecServiceUser.GUID && string.Equals(user.UserName, name, StringComparison.OrdinalIgnoreCase))
+                    return true;
             }
+            return false;
         }
 
         private void m_lstGroups_ItemChecked(object sender, ItemCheckedEventArgs e)
@@ -235,16 +242,20 @@ namespace Galdevia.JalvaNo.SecurityManager
             }
         }
 
+        /// <summary>
+        /// The name reaches the user once it meets the name rules and no other user has it.
+        /// </summary>
         private void m_edtUserName_TextChanged(object sender, EventArgs e)
         {
             if (!IsEditing)
                 return;
             try
             {
-                // The name rules mark the box; a name that fails them does not reach the user.
                 CancelEventArgs check = new CancelEventArgs();
                 SecurityValidation.GetSecurityValidation().UserNameValidating(m_edtUserName, check);
-                if (check.Cancel)
+                bool bInUse = !check.Cancel && UserNameInUse(m_edtUserName.Text);
+                m_ErrorProvider.SetError(m_edtUserName, bInUse ? Resources.SERVICE_USER_MUST_BE_UNIQUE : string.Empty);
+                if (check.Cancel || bInUse)
                     return;
                 m_ManagedCfgSecServiceUser.UserName = m_edtUserName.Text;
                 lblServiceUser.Text = m_edtUserName.Text;
@@ -270,7 +281,10 @@ namespace Galdevia.JalvaNo.SecurityManager
                 CancelEventArgs check = new CancelEventArgs();
                 SecurityValidation.GetSecurityValidation().UserPasswordValidating(m_edtPassword, check);
                 if (!check.Cancel)
-                    SecurityValidation.GetSecurityValidation().ValidateComplexity(m_edtPassword, UserPwdComplexity, check);
+                {
+                    ManagedPwdComplexity complexity = (CfgSecurity == null) ? ManagedPwdComplexity.Low : CfgSecurity.GlobalSecurity.ServiceUserPwdComplexity;
+                    SecurityValidation.GetSecurityValidation().ValidateComplexity(m_edtPassword, complexity, check);
+                }
                 bool bMatch = SecurityValidation.MatchingPasswords(password, m_edtConfirmPassword.Text);
                 m_ErrorProvider.SetError(m_edtConfirmPassword, bMatch ? string.Empty : Resources.PASSWORDS_DO_NOT_MATCH);
                 if (check.Cancel || !bMatch || password == m_ManagedCfgSecServiceUser.Password)
