@@ -69,7 +69,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                 try
                 {
                     m_ManagedSecGlobal = value;
-                    grpSecurityAdministrator.Enabled = grpServiceUsers.Enabled = (value != null);
+                    bool bEdit = value != null && !(SecurityManagerView.appData != null && SecurityManagerView.appData.IsABGSecurityOnlineViewMode);
+                    grpSecurityAdministrator.Enabled = grpServiceUsers.Enabled = bEdit;
                     if (value == null)
                         return;
                     m_edtAdminName.Text = value.AdminName;

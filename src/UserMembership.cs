@@ -97,7 +97,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                 try
                 {
                     m_ManagedCfgSecServiceUser = value;
-                    pnlUser.Enabled = m_lstGroups.Enabled = btnDeleteRecord.Enabled = (value != null);
+                    // Nothing is edited without a user, nor in view only mode.
+                    bool bEdit = value != null && !(SecurityManagerView.appData != null && SecurityManagerView.appData.IsABGSecurityOnlineViewMode);
+                    pnlUser.Enabled = m_lstGroups.Enabled = btnDeleteRecord.Enabled = bEdit;
                     string name = (value == null) ? string.Empty : value.UserName;
                     string password = (value == null) ? string.Empty : value.Password;
                     lblServiceUser.Text = name;
