@@ -22,7 +22,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// Rights of the security administration service.
+        /// Rights on the security service: reading the rights groups and service users, and
+        /// changing them (which needs reading too).
         /// </summary>
         public enum AdministrationServiceAccessRights : uint
         {
@@ -31,12 +32,13 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// Web service rights that a group keeps whatever else is changed.
+        /// Access rights on the web services service that the web manager rights depend on. They
+        /// lie clear of the web manager rights (the low two bytes) held on the same entry.
         /// </summary>
         public enum NonRemovableServiceAccessRights : uint
         {
-            AllowRemoteAccess = 0x01,
-            AllowWriteDirectory = 0x02
+            AllowRemoteAccess = 0x010000,
+            AllowWriteDirectory = 0x020000
         }
     }
 }

@@ -69,14 +69,16 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// Replaces the operator rights (the bits above the low byte) that the group holds on svc
-        /// with those of rights; the low byte of service rights is kept.
+        /// Replaces the operator rights (bits 0xFFFF00) that the group holds on svc with those of
+        /// rights; the other bits, the configuration rights among them, are kept.
         /// </summary>
         public bool SetUserRights(ManagedCfgSecService svc, uint rights)
         {
             ManagedCfgSecSARGroupEntry entry = GetEntry(svc, true);
-            entry.ServiceAccessFlags = (entry.ServiceAccessFlags & 0xFFu) | (rights & ~0xFFu);
+            entry.ServiceAccessFlags = (entry.ServiceAccessFlags & ~OperatorRights) | (rights & OperatorRights);
             return true;
         }
+
+        private const uint OperatorRights = 0xFFFF00u;
     }
 }

@@ -10,31 +10,33 @@ namespace Galdevia.JalvaNo.SecurityManager
     public class ManagedCfgSecService
     {
         /// <summary>
-        /// The services. Each SERVICE_ID_ name that stands for a service with a plain name has
-        /// that service's value.
+        /// The services; those with a code in the service access protocol (eServiceID) have that
+        /// code. Administration is the security service, SERVICE_ID_SSA the system status service
+        /// and SERVICE_ID_HTTP the HTTP service. The services list shows the text of the resource
+        /// named by ServiceType.ToString(), so each service also has its resource key as a name,
+        /// placed in its group where Enum.ToString (a binary search over these values in
+        /// ascending order) finds it.
         /// </summary>
         public enum ServiceId
         {
-            SystemConfiguration = 1,
-            Security = 2,
-            SystemStatus = 3,
-            EnhancedTSPIV4 = 4,
-            HTTP = 5,
-            DevicePortalWebServices = 6,
-            ExternalAccess = 7,
-            SNMP = 8,
-            SERVICE_ID_HTTPS = 9,
-            SERVICE_ID_LDAP = 10,
-            SERVICE_ID_UA_ADMIN_PRIMARY = 11,
-            SERVICE_ID_UA_ADMIN_SECONDARY = 12,
-            Administration = Security,
-            SERVICE_ID_SSA = SystemStatus,
-            SERVICE_ID_HTTP = HTTP
+            SystemConfiguration = 1, Configuration = 1,
+            SystemStatus = 3, SERVICE_ID_SSA = 3, SystemStatusInterface = 3,
+            Security = 5, Administration = 5, SecurityAdministration = 5,
+            HTTP = 7, SERVICE_ID_HTTP = 7,
+            WebServices = 8, DevicePortalWebServices = 8,
+            EnhancedTSPIV4 = 11, EnhancedTSPI = 11,
+            External = 12, ExternalAccess = 12,
+            SNMPv3 = 13, SNMP = 13,
+            SERVICE_ID_HTTPS = 14,
+            SERVICE_ID_LDAP = 15,
+            SERVICE_ID_UA_ADMIN_PRIMARY = 16,
+            SERVICE_ID_UA_ADMIN_SECONDARY = 17
         }
 
         /// <summary>
-        /// Rights on the configuration service (low bits of the group entry); the system status
-        /// views share the low bits on their own service.
+        /// Rights on the configuration service, in the low byte of the group entry; the operator
+        /// rights of the manager application take the bits 0xFFFF00 of the same entry. The system
+        /// status service uses ReadFile, ViewAStatus and ViewBStatus on its own entry.
         /// </summary>
         public enum ConfigurationServiceAccessRights : uint
         {
@@ -50,7 +52,9 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// Rights on the external access service for the unit's Linux side.
+        /// Rights for the unit's Linux side, held on the external access service above the bits
+        /// of its access rights. Firewall and Firewall_Service exclude each other; SPN is given by
+        /// the unit, not by the user.
         /// </summary>
         public enum LinuxServiceAccessRights : uint
         {
@@ -70,12 +74,22 @@ namespace Galdevia.JalvaNo.SecurityManager
         [XmlArrayItem(typeof(ServiceAccessDetails))]
         public ArrayList PermissibleAccessRights { get; set; } = new ArrayList();
 
+        /// <summary>
+        /// Operator rights of the manager application (configuration service only).
+        /// </summary>
         [XmlArrayItem(typeof(ServiceAccessDetails))]
         public ArrayList PermissibleOperatorRights { get; set; } = new ArrayList();
 
+        /// <summary>
+        /// Rights of the web manager (web services service only): the bits that the central
+        /// access web service checks (DataServices.WebServiceRights).
+        /// </summary>
         [XmlArrayItem(typeof(ServiceAccessDetails))]
         public ArrayList PermissibleWebManagerRights { get; set; } = new ArrayList();
 
+        /// <summary>
+        /// LinuxServiceAccessRights (external access service only).
+        /// </summary>
         [XmlArrayItem(typeof(ServiceAccessDetails))]
         public ArrayList PermissibleLinuxUserRights { get; set; } = new ArrayList();
 

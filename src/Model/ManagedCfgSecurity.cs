@@ -57,8 +57,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// The security administrator can be made unique only while no service user belongs to a
-        /// group holding rights on the security service.
+        /// The security administrator can be made the only account that administers security
+        /// while no service user belongs to a group holding rights on the security service.
         /// </summary>
         public bool CanSetUniqueAdministrator()
         {
@@ -66,7 +66,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// From version 8 only enabled accounts count.
+        /// From version 8 an account can be disabled by the administrator; a disabled service
+        /// user cannot log in, so its groups do not count.
         /// </summary>
         public bool CanSetUniqueAdministratorVersion8AndHigher()
         {
@@ -74,7 +75,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// From version 9.1 no service user may also have the administrator's name.
+        /// From version 9.1 no service user may have the security administrator's name, since the
+        /// unit could not tell the two logins apart.
         /// </summary>
         public bool CanSetUniqueAdministratorVersion9p1AndHigher()
         {
@@ -86,7 +88,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             return true;
         }
 
-        private bool AnyUserHoldsSecurityRights(bool bEnabledOnly)
+        private bool AnyUserHoldsSecurityRights(bool bSkipDisabled)
         {
             foreach (ManagedCfgSecService svc in ManagedCfgSecServices)
             {
@@ -94,7 +96,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                     continue;
                 foreach (ManagedCfgSecServiceUser user in ManagedCfgSecServiceUsers)
                 {
-                    if (bEnabledOnly && user.AccountStatus != eManagedUserAccountStatus.ENABLED)
+                    if (bSkipDisabled && user.AccountStatus == eManagedUserAccountStatus.DISABLED_ADMIN)
                         continue;
                     foreach (ManagedCfgSecSARGroup grp in ManagedCfgSecSARGroups)
                     {

@@ -59,10 +59,10 @@ namespace Galdevia.JalvaNo.SecurityManager
     public enum ManagedConfigServiceAccessType
     {
         None = 0,
-        BootRebootTimeOfDay = 0x10,
-        BootRebootNextReboot = 0x20,
-        BootReboot = 0x40,
-        SWITCH = 0x70
+        BootRebootTimeOfDay = (int)ManagedCfgSecService.ConfigurationServiceAccessRights.ControlRebootStandard,
+        BootRebootNextReboot = (int)ManagedCfgSecService.ConfigurationServiceAccessRights.ControlRebootWhenFree,
+        BootReboot = (int)ManagedCfgSecService.ConfigurationServiceAccessRights.ControlRebootImmediate,
+        SWITCH = BootRebootTimeOfDay | BootRebootNextReboot | BootReboot
     }
 
     /// <summary>
