@@ -104,6 +104,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         {
             if ((int)complexity <= (int)ManagedPwdComplexity.Low)
                 return true;
+            password = password ?? string.Empty;
             int kinds = (password.Any(char.IsLower) ? 1 : 0) + (password.Any(char.IsUpper) ? 1 : 0)
                 + (password.Any(char.IsDigit) ? 1 : 0) + (password.Any(c => !char.IsLetterOrDigit(c)) ? 1 : 0);
             return kinds >= (complexity == ManagedPwdComplexity.Medium ? 2 : 3);
