@@ -78,7 +78,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             }
             catch (Exception e)
             {
-                error = Marshal.GetHRForException(e);
+                error = CertificateImportError(e);
             }
             //check for HRESULT of password failure.
             int nPasswordFailure = -2147024810;
@@ -112,7 +112,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                     }
                     catch (Exception e)
                     {
-                        error = Marshal.GetHRForException(e);
+                        error = CertificateImportError(e);
                         if (error == nPasswordFailure)
                         {
                             MessageBox.Show(Resources.CERT_PASSWD_INCORRECT, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -157,11 +157,10 @@ namespace Galdevia.JalvaNo.SecurityManager
                 {
                     try
                     {
-                        X509Certificate2 idCertificate = new X509Certificate2();
                         // Importing the file again as a single certificate gives the entry the
                         // platform treats as the main one. That entry is then found by position in
                         // the full collection.
-                        idCertificate.Import(strFileName, strPassword, X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                        X509Certificate2 idCertificate = new X509Certificate2(strFileName, strPassword, X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
                         if (idCertificate != null)
                         {
                             if (isTCS == false)
@@ -287,7 +286,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 // Each section's base64 body is imported by itself. A section that
                                 // fails sets the error, but the certificates added before it stay
                                 // in the list.
-                                byte[] sectionBytes = utf8.GetBytes(section.Content);
+                                byte[] sectionBytes = Convert.FromBase64String(section.Content);
                                 try
                                 {
                                     X509Certificate2Collection sectionCertColl = new X509Certificate2Collection();
@@ -332,14 +331,14 @@ namespace Galdevia.JalvaNo.SecurityManager
                         byte[] mainCertBytes = null;
                         if (contents[0].Name == "CERTIFICATE" || contents[0].Name == "TRUSTED CERTIFICATE")
                         {
-                            mainCertBytes = utf8.GetBytes(contents[0].Content);
+                            mainCertBytes = Convert.FromBase64String(contents[0].Content);
                             // index points to the section that is not the certificate, which is
                             // the one checked next for the private key.
                             index = 1;
                         }
                         else if (contents[1].Name == "CERTIFICATE" || contents[1].Name == "TRUSTED CERTIFICATE")
                         {
-                            mainCertBytes = utf8.GetBytes(contents[1].Content);
+                            mainCertBytes = Convert.FromBase64String(contents[1].Content);
                             index = 0;
                         }
                         else
@@ -413,7 +412,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             {
                                 if (contents[i].Name == "CERTIFICATE" || contents[i].Name == "TRUSTED CERTIFICATE")
                                 {
-                                    byte[] sectionBytes = utf8.GetBytes(contents[i].Content);
+                                    byte[] sectionBytes = Convert.FromBase64String(contents[i].Content);
                                     if (collection.TCSCertificates == null)
                                         collection.TCSCertificates = new List<X509Certificate2>();
                                     try
@@ -765,7 +764,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 try
                 {
                     // Only the first certificate in the pasted text is kept.
-                    cert.Import(bytes);
+                    cert = new X509Certificate2(bytes);
                 }
                 catch (System.Security.Cryptography.CryptographicException)
                 {
@@ -889,7 +888,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 X509Certificate2 cert = new X509Certificate2();
                 try
                 {
-                    cert.Import(bytes);
+                    cert = new X509Certificate2(bytes);
                 }
                 catch (System.Security.Cryptography.CryptographicException)
                 {

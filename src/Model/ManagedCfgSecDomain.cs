@@ -138,5 +138,36 @@ namespace Galdevia.JalvaNo.SecurityManager
             IPOCertificates.Add(cert);
             return true;
         }
+
+        // Settings of the system settings pane that only the pane reads and writes.
+        public ushort HttpPort { get; set; } = 80;
+        public ushort HttpsPort { get; set; } = 443;
+        public ushort WebSocketPort { get; set; } = 8080;
+        public ushort WebSocketSecurePort { get; set; } = 8443;
+        public string LegacySystemPassword { get; set; } = string.Empty;
+        public string LegacyVMProPassword { get; set; } = string.Empty;
+        public string LegacyMonitorPassword { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Index of the minimum security level the HTTP services accept.
+        /// </summary>
+        public int MinSecurityLevel { get; set; }
+
+        /// <summary>
+        /// Index of the network interface EASG listens on.
+        /// </summary>
+        public int EASGInterface { get; set; }
+
+        /// <summary>
+        /// Which SIP traffic uses the telephony certificate: 0 none, 1 SIP trunks, 2 all SIP.
+        /// </summary>
+        public int Tel_IdentityCertificateUse { get; set; }
+
+        public ManagedCertificateCheckLevel CertificateCheckLevel { get; set; }
+
+        /// <summary>
+        /// Check level for the certificates of telephony endpoints.
+        /// </summary>
+        public ManagedCertificateCheckLevel CertificateCheckLevelTE { get; set; }
     }
 }
