@@ -157,10 +157,11 @@ namespace Galdevia.JalvaNo.SecurityManager
                 {
                     try
                     {
+                        X509Certificate2 idCertificate = new X509Certificate2();
                         // Importing the file again as a single certificate gives the entry the
                         // platform treats as the main one. That entry is then found by position in
                         // the full collection.
-                        X509Certificate2 idCertificate = new X509Certificate2(strFileName, strPassword, X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                        idCertificate = new X509Certificate2(strFileName, strPassword, X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
                         if (idCertificate != null)
                         {
                             if (isTCS == false)
