@@ -531,8 +531,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 return;
             }
             int nIndex = c[0];
-            // This check does not stop the last item; stepping past it reads beyond the list.
-            if (nIndex < m_lstUsersGroup.Items.Count && nIndex >= 0)
+            if (nIndex < m_lstUsersGroup.Items.Count - 1 && nIndex >= 0)
             {
                 m_lstUsersGroup.Items[nIndex].Selected = false;
                 m_lstUsersGroup.Items[++nIndex].Selected = true;
@@ -569,8 +568,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 return;
             }
             int nIndex = c[0];
-            // This check does not stop the last item; stepping past it reads beyond the list.
-            if (nIndex < m_lstGroupsGroup.Items.Count && nIndex >= 0)
+            if (nIndex < m_lstGroupsGroup.Items.Count - 1 && nIndex >= 0)
             {
                 m_lstGroupsGroup.Items[nIndex].Selected = false;
                 m_lstGroupsGroup.Items[++nIndex].Selected = true;
