@@ -329,7 +329,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         private void CommonSizeChanged(object sender, System.EventArgs e)
         {
-            this.SuspendLayout();
+            if (!m_ResizeTimer.Enabled)
+                this.SuspendLayout();
             m_ResizeTimer.Start();
         }
     }
