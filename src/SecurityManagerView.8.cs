@@ -52,13 +52,15 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// Sends the working settings to the logged-in unit; once the unit has taken them they
-        /// become the persisted copy. Every failure is reported and returns false.
+        /// Sends the working settings to the logged-in unit, or to one located with the search
+        /// dialog when they were opened offline; once the unit has taken them they become the
+        /// persisted copy. Every failure is reported and returns false.
         /// </summary>
         public bool SaveIPOSecurityData()
         {
             bool bRet = false;
-            if (m_CurrentWISystem == null)
+            WISystems system = m_CurrentWISystem ?? LocateUnit(m_dummy);
+            if (system == null)
                 return bRet;
 
             Cursor cursor = this.Cursor;
@@ -69,7 +71,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 m_ManagedCfgSecurity.SaveConfigStream(ms);
 
                 // The rights byte asks for write access (1 reads, 4 erases, 8 changes passwords).
-                ServiceAccessHost host = IPOSecurityServiceAccess.Login(m_CurrentWISystem, m_appData.SecureCommunications, (byte)2);
+                ServiceAccessHost host = IPOSecurityServiceAccess.Login(system, m_appData.SecureCommunications, (byte)2);
                 IPOSecurityServiceAccess serviceAccess = host == null ? null : host.ServiceAccess as IPOSecurityServiceAccess;
                 string szError = null;
                 using (serviceAccess)
@@ -93,6 +95,13 @@ namespace Galdevia.JalvaNo.SecurityManager
                     m_ManagedCfgSecurityPersist.OpenConfigStream(ms);
                     NeedsSend = false;
                     CanClose = true;
+                    if (m_CurrentWISystem == null)
+                    {
+                        // Settings opened offline now belong to the unit they were sent to.
+                        m_CurrentWISystem = system;
+                        UpdateData();
+                        OnUserChanged(new EventArgs());
+                    }
                 }
                 else if (szError == Resources.CANT_SAVE_THE_SECURITY_SETTINGS_INSUFFICIENT_RIGHTS)
                     MessageBox.Show(szError, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -117,21 +126,27 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         public bool TestLogin(DummyManagedCfgSystem aDummy)
         {
-            WISystems system = m_CurrentWISystem;
-            if (system == null)
-            {
-                UpgradeWiz search = CreateSearchWizard(aDummy);
-                search.SearchCriteria = m_appData.TCPSearchCriteria;
-                search.LastLogedInUser = m_appData.LastLoggedinUser;
-                search.MinSwitchVersion = "3.2 (0)";
-                search.MaxSwitchVersion = m_appData.MaxConfigVersion;
-                search.LoginCaption = Resources.SECURITY_LOGIN_CAPTION;
-                search.IsSecurityLocate = true;
-                if (search.ShowDialog() != DialogResult.OK || search.SelectedList.Count == 0)
-                    return false;
-                system = search.SelectedList[0] as WISystems;
-            }
-            return IsValidSecurityLogin(system);
+            WISystems system = m_CurrentWISystem ?? LocateUnit(aDummy);
+            return system != null && IsValidSecurityLogin(system);
+        }
+
+        /// <summary>
+        /// The unit chosen in the search dialog, with the credentials for its security service;
+        /// null when none is chosen.
+        /// </summary>
+        private WISystems LocateUnit(DummyManagedCfgSystem aDummy)
+        {
+            UpgradeWiz search = CreateSearchWizard(aDummy);
+            search.SearchCriteria = m_appData.TCPSearchCriteria;
+            search.LastLogedInUser = m_appData.LastLoggedinUser;
+            search.MinSwitchVersion = "3.2 (0)";
+            search.MaxSwitchVersion = m_appData.MaxConfigVersion;
+            search.LoginCaption = Resources.SECURITY_LOGIN_CAPTION;
+            search.IsSecurityLocate = true;
+            if (search.ShowDialog() != DialogResult.OK || search.SelectedList.Count == 0)
+                return null;
+            m_appData.LastLoggedinUser = search.LastLogedInUser;
+            return search.SelectedList[0] as WISystems;
         }
 
         #endregion
@@ -413,13 +428,13 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// Enables the toolbar buttons, edit commands and the detail panes' navigation for what is
-        /// open: sending needs a unit, saving to a file and validating need settings.
+        /// Enables the toolbar buttons and the detail panes' navigation for what is open: sending,
+        /// saving to a file and validating need settings.
         /// </summary>
         private void UpdateControls()
         {
             bool bLoaded = SettingsLoaded;
-            SaveButton.Enabled = m_CurrentWISystem != null && !ViewOnly;
+            SaveButton.Enabled = bLoaded && !ViewOnly;
             btnSaveSecurityConfigToFile.Enabled = bLoaded;
             ValidateConfigurationButton.Enabled = bLoaded;
             tsBtnCollapseNavigation.ToolTipText = m_spliter.Panel1Collapsed ? Resources.SHOWNAVIGATIONPANE : Resources.HIDENAVIGATIONPANE;
@@ -767,6 +782,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         private const string SecurityConfigFileFilter = "Security settings (*.xml)|*.xml|All files (*.*)|*.*";
 
+        // button1 and button2 sit in groupBox1, which is hidden and names no command for them.
         private void button1_Click(object sender, EventArgs e)
         {
         }

@@ -379,12 +379,94 @@ namespace SecurityManager.Tests
                     Assert.Equal(5, w.Tree.Nodes[0].Nodes.Count);
                     Assert.Equal(saved, Bytes(w.View.CfgSecurity));
                     Assert.False(w.View.IsDirty);
-                    Assert.False(((ToolStripItem)Member(w.View, "SaveButton")).Enabled);
                 }
             }
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void SettingsOpenedOfflineAreSentToTheUnitLocatedForThem()
+        {
+            string path = SettingsFile(cfg => cfg.ManagedCfgSecSARGroups.Add(new ManagedCfgSecSARGroup { GroupName = "Offline Group" }));
+            try
+            {
+                using (Window w = new Window())
+                {
+                    w.OpenOffline(path);
+                    w.Click("SaveButton");
+
+                    Assert.Contains(w.Dialogs, f => f is UpgradeWiz);
+                    Assert.Equal("security", w.View.LoggedInUser.UserName);
+                    Assert.False(w.View.IsDirty);
+                }
+                using (Window w = new Window())
+                {
+                    w.Open();
+                    w.Select("GROUPS");
+                    Assert.Contains("Offline Group", w.Names("m_lstGroupsGroup"));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void AnAgeingAccountChangesItsPasswordThroughCentralAccessBeforeTheSettingsAreRead()
+        {
+            using (Window w = new Window())
+            {
+                w.Open();
+                ManagedCfgSecurity cfg = w.View.CfgSecurity;
+                ManagedCfgSecService web = cfg.ManagedCfgSecServices.Cast<ManagedCfgSecService>()
+                    .First(s => s.ServiceType == ManagedCfgSecService.ServiceId.DevicePortalWebServices);
+                ManagedCfgSecSARGroup grp = new ManagedCfgSecSARGroup { GroupName = "Central Group" };
+                grp.AddRights(web, 1);
+                cfg.ManagedCfgSecSARGroups.Add(grp);
+                ManagedCfgSecServiceUser user = new ManagedCfgSecServiceUser
+                {
+                    UserName = "AgeingUser", Password = "OldPassword1", AccountStatus = eManagedUserAccountStatus.NEW_PASSWORD
+                };
+                user.GroupGuids.Add(grp.GUID);
+                cfg.ManagedCfgSecServiceUsers.Add(user);
+                w.Click("SaveButton");
+                Assert.False(w.View.IsDirty);
+            }
+            SecurityManagerView.appData.SECentralAccess = true;
+            try
+            {
+                using (Window w = new Window())
+                {
+                    w.Answer = f =>
+                    {
+                        if (f is UpgdWiz.UpgradeWiz)
+                        {
+                            WISystems unit = Unit("AgeingUser", "OldPassword1");
+                            unit.SystemMode = WISystems.IPOMode.primary;
+                            ((UpgradeWiz)f).SelectedList.Add(unit);
+                            return DialogResult.OK;
+                        }
+                        if (f is ChangePasswordNamespace.ChangePassword)
+                        {
+                            ((ChangePasswordNamespace.ChangePassword)f).StrNewPassword = "NewPassword1";
+                            return DialogResult.OK;
+                        }
+                        return DialogResult.None;
+                    };
+                    w.Click("openJalvaNoButton");
+
+                    Assert.Contains(w.Dialogs, f => f is ChangePasswordNamespace.ChangePassword);
+                    Assert.Equal("NewPassword1", w.View.LoggedInUser.Password);
+                    Assert.Equal(5, w.Tree.Nodes[0].Nodes.Count);
+                }
+            }
+            finally
+            {
+                SecurityManagerView.appData.SECentralAccess = false;
             }
         }
 
