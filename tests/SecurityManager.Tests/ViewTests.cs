@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
@@ -109,24 +108,10 @@ namespace SecurityManager.Tests
         }
 
         /// <summary>
-        /// The unit stand-in as the search dialog returns it, with the credentials typed there.
-        /// </summary>
-        private static WISystems Unit(string userName, string password)
-        {
-            WISystems unit = new WISystems
-            {
-                Name = "IPOffice", Type = "IP 500 V2", Version = "11.1.0.0", MAC = "02:00:00:00:00:01",
-                EndPoint = new IPEndPoint(IPAddress.Loopback, 0), LocalNICAddress = "127.0.0.1",
-                SystemMode = WISystems.IPOMode.StandardMode, UserName = userName, Password = password
-            };
-            unit.Parent = new WISystems(unit);
-            return unit;
-        }
-
-        /// <summary>
         /// The program's main window holding a new view, shown; the modal dialogs that open on
-        /// this thread are answered from a timer by Answer, the default answer otherwise (the unit
-        /// with the security account in the search dialog, OK elsewhere).
+        /// this thread are answered from a timer by Answer, else by the default answer: the first
+        /// unit found in the search dialog, the security account in the login dialog, OK in
+        /// message boxes.
         /// </summary>
         private sealed class Window : IDisposable
         {
@@ -150,16 +135,21 @@ namespace SecurityManager.Tests
                 Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !f.InvokeRequired);
                 if (form == null || Dialogs.Contains(form))
                     return;
+                ListView units = form is UpgradeWiz ? (ListView)Find(form, c => c is ListView) : null;
+                if (units != null && units.Items.Count == 0)
+                    return;
                 Dialogs.Add(form);
                 FieldInfo text = form.GetType().GetField("msgbox_text", Any);
                 if (text != null)
                     Messages.Add((string)text.GetValue(form));
                 DialogResult result = Answer(form);
-                if (result == DialogResult.None && form is UpgradeWiz)
+                if (result == DialogResult.None && units != null)
                 {
-                    ((UpgradeWiz)form).SelectedList.Add(Unit("security", "securitypwd"));
-                    result = DialogResult.OK;
+                    units.Items[0].Selected = true;
+                    Press(form, "OK");
                 }
+                else if (result == DialogResult.None && form is Login3p2)
+                    result = Login(form, "security", "securitypwd");
                 else if (result == DialogResult.None && text != null)
                     result = DialogResult.OK;
                 if (result != DialogResult.None)
@@ -233,12 +223,31 @@ namespace SecurityManager.Tests
         private static DialogResult? FileDialog(Form form, string path, string button)
         {
             Control name = Find(form, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
-            Button ok = (Button)Find(form, c => c is Button && c.Text.Replace("&", "") == button);
-            if (name == null || ok == null)
+            if (name == null)
                 return null;
             name.Text = path;
-            ok.PerformClick();
+            Press(form, button);
             return DialogResult.None;
+        }
+
+        /// <summary>
+        /// Presses the dialog's button once the timer's tick is over, so that a dialog it opens is
+        /// answered too.
+        /// </summary>
+        private static void Press(Form form, string text)
+        {
+            Button button = (Button)Find(form, c => c is Button && c.Text.Replace("&", "") == text);
+            form.BeginInvoke((Action)button.PerformClick);
+        }
+
+        /// <summary>
+        /// Types the account into the login dialog.
+        /// </summary>
+        private static DialogResult Login(Form form, string userName, string password)
+        {
+            ((Login3p2)form).UserName = userName;
+            Find(form, c => c is TextBox && ((TextBox)c).UseSystemPasswordChar).Text = password;
+            return DialogResult.OK;
         }
 
         /// <summary>
@@ -285,23 +294,14 @@ namespace SecurityManager.Tests
             {
                 w.Answer = f =>
                 {
-                    if (f is UpgradeWiz)
-                    {
-                        ((UpgradeWiz)f).SelectedList.Add(Unit("security", "wrongpwd"));
-                        return DialogResult.OK;
-                    }
-                    if (f is Login3p2)
-                    {
-                        ((Login3p2)f).UserName = "security";
-                        ((Login3p2)f).Password = "securitypwd";
-                        return DialogResult.OK;
-                    }
-                    return w.Messages.Count == 1 ? answer : DialogResult.None;
+                    if (f is Login3p2 && w.Messages.Count == 0)
+                        return Login(f, "security", "wrongpwd");
+                    return w.Messages.Count == 1 && !(f is Login3p2) ? answer : DialogResult.None;
                 };
                 w.Click("openJalvaNoButton");
 
                 Assert.StartsWith(Text("FAILED_TO_LOGIN_TO_IP_OFFICE_CAUSE").Split('{')[0], w.Messages[0]);
-                Assert.Equal(answer == DialogResult.Retry, w.Dialogs.Any(f => f is Login3p2));
+                Assert.Equal(answer == DialogResult.Retry ? 2 : 1, w.Dialogs.Count(f => f is Login3p2));
                 Assert.Equal(answer == DialogResult.Retry, w.View.LoggedInUser != null);
                 Assert.Equal(answer == DialogResult.Retry ? 5 : 0, w.Tree.Nodes[0].Nodes.Count);
             }
@@ -443,13 +443,12 @@ namespace SecurityManager.Tests
                 {
                     w.Answer = f =>
                     {
-                        if (f is UpgdWiz.UpgradeWiz)
-                        {
-                            WISystems unit = Unit("AgeingUser", "OldPassword1");
-                            unit.SystemMode = WISystems.IPOMode.primary;
-                            ((UpgradeWiz)f).SelectedList.Add(unit);
-                            return DialogResult.OK;
-                        }
+                        // The stand-in runs as a standard mode unit; here it is taken for a
+                        // primary one, which central access serves.
+                        if (f is UpgradeWiz)
+                            ((WISystems)((ListView)Find(f, c => c is ListView)).Items[0].Tag).SystemMode = WISystems.IPOMode.primary;
+                        if (f is Login3p2)
+                            return Login(f, "AgeingUser", "OldPassword1");
                         if (f is ChangePasswordNamespace.ChangePassword)
                         {
                             ((ChangePasswordNamespace.ChangePassword)f).StrNewPassword = "NewPassword1";
