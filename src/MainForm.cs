@@ -43,6 +43,8 @@ namespace Galdevia.JalvaNo.SecurityManager
             Controls.SetChildIndex(view, 0);
             m_ViewInfo.ShowRecordEntryPane = true;
             UpdateView();
+            view.ev_ShowNavigation += new ShowNavigation(View_ShowNavigation);
+            view.ev_ShowSummary += new ShowSummary(View_ShowSummary);
         }
 
         private void InitializeComponent()
@@ -213,6 +215,21 @@ namespace Galdevia.JalvaNo.SecurityManager
             mnuGroupPane.Checked = m_ViewInfo.ShowRecordEntryPane;
             mnuMainToolbar.Checked = m_ViewInfo.ShowMainToolbar;
             mnuDetailsPaneAtBottom.Checked = m_ViewInfo.DetailsPaneAtBottom;
+        }
+
+        /// <summary>
+        /// The view's own toolbar switched a pane; the menu follows.
+        /// </summary>
+        private void View_ShowNavigation(object sender, bool bShow)
+        {
+            m_ViewInfo.ShowNavigationPane = bShow;
+            mnuNavigationPane.Checked = bShow;
+        }
+
+        private void View_ShowSummary(object sender, bool bShow)
+        {
+            m_ViewInfo.ShowRecordEntryPane = bShow;
+            mnuGroupPane.Checked = bShow;
         }
 
         private void mnuViewSwitch_Click(object sender, EventArgs e)

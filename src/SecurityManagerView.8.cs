@@ -95,6 +95,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                     m_ManagedCfgSecurityPersist.OpenConfigStream(ms);
                     NeedsSend = false;
                     CanClose = true;
+                    foreach (ListViewItem itm in m_lstUsersGroup.Items.Cast<ListViewItem>().Concat(m_lstGroupsGroup.Items.Cast<ListViewItem>()))
+                        RefreshItem(itm);
                     if (m_CurrentWISystem == null)
                     {
                         // Settings opened offline now belong to the unit they were sent to.
@@ -496,12 +498,14 @@ namespace Galdevia.JalvaNo.SecurityManager
                 ManagedCfgSecServiceUser user = SelectedTag(m_lstUsersGroup) as ManagedCfgSecServiceUser;
                 if (m_userDetails.ManagedCfgSecServiceUsr != user)
                     m_userDetails.ManagedCfgSecServiceUsr = user;
+                UpdateMoveButtons(m_lstUsersGroup);
             }
             else if (m_GroupList == m_lstGroupsGroup)
             {
                 ManagedCfgSecSARGroup grp = SelectedTag(m_lstGroupsGroup) as ManagedCfgSecSARGroup;
                 if (m_groupDetails.ManagedCfgSecSARGrp != grp)
                     m_groupDetails.ManagedCfgSecSARGrp = grp;
+                UpdateMoveButtons(m_lstGroupsGroup);
             }
             else if (m_GroupList == m_lstServicesGroup)
             {
@@ -509,6 +513,22 @@ namespace Galdevia.JalvaNo.SecurityManager
                 if (m_serviceRights.ManagedCfgSecServiceDetails != svc)
                     m_serviceRights.ManagedCfgSecServiceDetails = svc;
             }
+        }
+
+        /// <summary>
+        /// Brings a user's or group's row up to date with the edits made in its pane.
+        /// </summary>
+        private void RefreshItem(ListViewItem itm)
+        {
+            ManagedCfgSecServiceUser user = itm.Tag as ManagedCfgSecServiceUser;
+            ManagedCfgSecSARGroup grp = itm.Tag as ManagedCfgSecSARGroup;
+            if (grp != null)
+                itm.Text = grp.GroupName;
+            if (user == null || itm.SubItems.Count < 3)
+                return;
+            itm.Text = user.UserName;
+            itm.SubItems[1].Text = ManagedUserAccountStatusHelper.GetAccountStatusString(user.AccountStatus);
+            itm.SubItems[2].Text = GroupNames(user);
         }
 
         /// <summary>
@@ -648,7 +668,6 @@ namespace Galdevia.JalvaNo.SecurityManager
         {
             foreach (ListViewItem itm in list.Items)
                 itm.Selected = itm.Tag == record;
-            UpdateMoveButtons(list);
             ShowSelected();
         }
 
@@ -852,7 +871,10 @@ namespace Galdevia.JalvaNo.SecurityManager
         private void m_lstGroupsGroup_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
             if (!e.IsSelected)
+            {
+                RefreshItem(e.Item);
                 return;
+            }
             m_groupDetails.ManagedCfgSecSARGrp = e.Item.Tag as ManagedCfgSecSARGroup;
             UpdateMoveButtons(m_lstGroupsGroup);
         }
@@ -902,7 +924,10 @@ namespace Galdevia.JalvaNo.SecurityManager
         private void m_lstUsersGroup_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
             if (!e.IsSelected)
+            {
+                RefreshItem(e.Item);
                 return;
+            }
             m_userDetails.ManagedCfgSecServiceUsr = e.Item.Tag as ManagedCfgSecServiceUser;
             UpdateMoveButtons(m_lstUsersGroup);
         }
@@ -1003,14 +1028,22 @@ namespace Galdevia.JalvaNo.SecurityManager
             ReOrgLayout();
         }
 
+        /// <summary>
+        /// The toolbar's pane switches; the host hears of them through ev_ShowSummary and
+        /// ev_ShowNavigation.
+        /// </summary>
         private void tsBtnCollapseEntriesPane_Click(object sender, EventArgs e)
         {
             HideDetailPane = !tsBtnCollapseEntriesPane.Checked;
+            if (ev_ShowSummary != null)
+                ev_ShowSummary(this, tsBtnCollapseEntriesPane.Checked);
         }
 
         private void tsBtnCollapseNavigation_Click(object sender, EventArgs e)
         {
             HideNavigationPane = !tsBtnCollapseNavigation.Checked;
+            if (ev_ShowNavigation != null)
+                ev_ShowNavigation(this, tsBtnCollapseNavigation.Checked);
         }
 
         /// <summary>

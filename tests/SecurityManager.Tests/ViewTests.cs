@@ -678,11 +678,15 @@ namespace SecurityManager.Tests
         {
             using (Window w = new Window())
             {
+                SplitContainer details = (SplitContainer)Member(w.View, "m_splitterSecurityDetails");
                 w.ClickMenu("mnuNavigationPane");
                 w.Click("tsBtnCollapseEntriesPane");
 
                 Assert.True(((SplitContainer)Member(w.View, "m_spliter")).Panel1Collapsed);
-                Assert.True(((SplitContainer)Member(w.View, "m_splitterSecurityDetails")).Panel1Collapsed);
+                Assert.True(details.Panel1Collapsed);
+                Assert.False(((ToolStripMenuItem)Member(w.Form, "mnuGroupPane")).Checked);
+                w.ClickMenu("mnuGroupPane");
+                Assert.False(details.Panel1Collapsed);
             }
         }
 
