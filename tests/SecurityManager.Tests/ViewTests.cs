@@ -674,6 +674,26 @@ namespace SecurityManager.Tests
         }
 
         [Fact]
+        public void EraseFromTheMenuGivesTheUnitItsDefaultSettings()
+        {
+            using (Window w = new Window())
+            {
+                w.Open();
+                w.Select("GROUPS");
+                w.Click("mnuAddGroup");
+                string group = w.List("m_lstGroupsGroup").SelectedItems[0].Text;
+                w.Click("SaveButton");
+
+                w.ClickMenu("mnuEraseSecuritySettings");
+
+                Assert.Equal(Text("RESET_SECURITY_SETTINGS_SUCCEEDED"), w.Messages.Last());
+                w.Open();
+                w.Select("GROUPS");
+                Assert.DoesNotContain(group, w.Names("m_lstGroupsGroup"));
+            }
+        }
+
+        [Fact]
         public void ViewSwitchesCollapseTheirPanes()
         {
             using (Window w = new Window())
