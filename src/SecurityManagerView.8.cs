@@ -85,7 +85,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                     else if (serviceAccess.SaveIPOSecurityData(ms))
                         bRet = true;
                     else if (serviceAccess.LastErrorCode == (int)IPOSecurityServiceAccess.eMsgErr.ErrAccessDenied)
-                        szError = Resources.CANT_SAVE_THE_SECURITY_SETTINGS_INSUFFICIENT_RIGHTS;
+                        szError = null;
                     else
                         szError = serviceAccess.GetLastError();
                 }
@@ -105,10 +105,12 @@ namespace Galdevia.JalvaNo.SecurityManager
                         OnUserChanged(new EventArgs());
                     }
                 }
-                else if (szError == Resources.CANT_SAVE_THE_SECURITY_SETTINGS_INSUFFICIENT_RIGHTS)
-                    MessageBox.Show(szError, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
-                    MessageBox.Show(string.Format(Resources.FAILED_TO_SAVE_THE_SECURITY_SETTINGS_REPORTED_ERROR_IS, szError), Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                {
+                    // A refusal for want of rights has its own message.
+                    MessageBox.Show(szError == null ? Resources.CANT_SAVE_THE_SECURITY_SETTINGS_INSUFFICIENT_RIGHTS : string.Format(Resources.FAILED_TO_SAVE_THE_SECURITY_SETTINGS_REPORTED_ERROR_IS, szError),
+                        Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
             catch (Exception ex)
             {
