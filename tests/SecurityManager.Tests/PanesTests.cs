@@ -1,4 +1,6 @@
-using System.Collections;
+using System;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Galdevia.JalvaNo.SecurityManager;
 using Xunit;
@@ -6,135 +8,140 @@ using Xunit;
 namespace SecurityManager.Tests
 {
     /// <summary>
-    /// The general settings pane and the service user pane, each hosted in a form with settings
-    /// data and edited through its own controls.
+    /// The general settings pane and the service user pane, edited through their own controls
+    /// inside a view that holds the unit's default settings.
     /// </summary>
     public class PanesTests
     {
-        private static T Find<T>(Control pane, string name) where T : Control
+        private static T Find<T>(Control parent, string name) where T : Control
         {
-            return (T)pane.Controls.Find(name, true)[0];
+            return (T)parent.Controls.Find(name, true)[0];
         }
 
-        private static Form Host(Control pane)
+        /// <summary>
+        /// A shown view holding the unit's default settings (stubs/IPOffice/DefaultSecurity.xml),
+        /// changed by change, as both its persisted and its working copy, as after opening them.
+        /// </summary>
+        private static Form DefaultsView(out SecurityManagerView view, Action<ManagedCfgSecurity> change = null)
         {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "IPOffice", "DefaultSecurity.xml")))
+                dir = Path.GetDirectoryName(dir);
+            ManagedCfgSecurity settings = new ManagedCfgSecurity();
+            using (FileStream fs = File.OpenRead(Path.Combine(dir, "stubs", "IPOffice", "DefaultSecurity.xml")))
+                settings.OpenConfigStream(fs);
+            if (change != null)
+                change(settings);
+            MemoryStream defaults = new MemoryStream();
+            settings.SaveConfigStream(defaults);
+            view = new SecurityManagerView(new DummyManagedCfgSystem(), new AppData());
+            FieldInfo persisted = typeof(SecurityManagerView).GetField("m_ManagedCfgSecurityPersist", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((ManagedCfgSecurity)persisted.GetValue(view)).OpenConfigStream(defaults);
+            view.CfgSecurity.OpenConfigStream(defaults);
+            view.UpdateData();
             Form form = new Form();
-            pane.Dock = DockStyle.Fill;
-            form.Controls.Add(pane);
+            view.Dock = DockStyle.Fill;
+            form.Controls.Add(view);
             form.Show();
             return form;
         }
 
-        private class UserFixture
+        /// <summary>
+        /// The user pane shows the first user, Administrator.
+        /// </summary>
+        private static UserMembership Users(SecurityManagerView view)
         {
-            public ManagedCfgSecService Security = new ManagedCfgSecService();
-            public ManagedCfgSecSARGroup Admins = new ManagedCfgSecSARGroup();
-            public ManagedCfgSecSARGroup Operators = new ManagedCfgSecSARGroup();
-            public ManagedCfgSecServiceUser User = new ManagedCfgSecServiceUser();
-            public UserMembership Pane = new UserMembership();
-            public int Dirty;
+            return Find<UserMembership>(view, "m_userDetails");
+        }
 
-            public UserFixture(bool bUniqueAdministrator)
+        private static ListViewItem GroupItem(SecurityManagerView view, string name)
+        {
+            foreach (ListViewItem item in Find<ListView>(Users(view), "m_lstGroups").Items)
             {
-                SecurityValidation.MinUserPasswordLength = 8;
-                Admins.GroupName = "Security Admins";
-                Admins.AddRights(Security, 1);
-                Operators.GroupName = "Operators";
-                User.UserName = "Operator1";
-                User.Password = "OldPassword1";
-                // Filled the way the view fills it: Loading raised around the assignments.
-                Pane.OnDirty += s => Dirty++;
-                Pane.Loading = true;
-                Pane.ManagedCfgSecServiceUsr = User;
-                Pane.UniqueSecurityDetails(bUniqueAdministrator, Security.GUID);
-                Pane.ManagedCfgSecSARGroups = new ArrayList { Admins, Operators };
-                Pane.Loading = false;
+                if (item.Text == name)
+                    return item;
             }
+            return null;
+        }
 
-            public void SetPassword(string password, string confirm)
-            {
-                Find<TextBox>(Pane, "m_edtPassword").Text = password;
-                Find<TextBox>(Pane, "m_edtConfirmPassword").Text = confirm;
-            }
+        private static void TypePassword(SecurityManagerView view, string password, string confirm)
+        {
+            Find<TextBox>(Users(view), "m_edtPassword").Text = password;
+            Find<TextBox>(Users(view), "m_edtConfirmPassword").Text = confirm;
         }
 
         [Fact]
-        public void UserGroupAndPasswordEditsReachTheUser()
+        public void UserGroupAndPasswordEditsReachTheSettingsAndMakeTheViewDirty()
         {
-            UserFixture f = new UserFixture(false);
-            using (Form form = Host(f.Pane))
+            SecurityManagerView view;
+            using (DefaultsView(out view))
             {
-                Assert.Equal(0, f.Dirty);
-                Find<ListView>(f.Pane, "m_lstGroups").Items[1].Checked = true;
-                f.SetPassword("NewPassword2", "NewPassword2");
+                ManagedCfgSecServiceUser user = Users(view).ManagedCfgSecServiceUsr;
+                ManagedCfgSecSARGroup operators = (ManagedCfgSecSARGroup)GroupItem(view, "Operator Group").Tag;
+                Assert.False(view.IsDirty);
 
-                Assert.Equal(new object[] { f.Operators.GUID }, f.User.GroupGuids.ToArray());
-                Assert.Equal("NewPassword2", f.User.Password);
-                Assert.True(f.Dirty >= 2);
+                GroupItem(view, "Operator Group").Checked = true;
+                TypePassword(view, "NewPassword2", "NewPassword2");
+
+                Assert.Same(user, view.CfgSecurity.ManagedCfgSecServiceUsers[0]);
+                Assert.Contains(operators.GUID, user.GroupGuids.ToArray());
+                Assert.Equal("NewPassword2", user.Password);
+                Assert.True(view.IsDirty);
             }
         }
 
         [Theory]
-        [InlineData("short", "short")]
-        [InlineData("NewPassword2", "NewPassword3")]
-        [InlineData("NewPassword2", "")]
-        public void UserPasswordFailingTheRulesIsRefused(string password, string confirm)
+        [InlineData("short", "short", ManagedPwdComplexity.Low)]
+        [InlineData("NewPassword2", "NewPassword3", ManagedPwdComplexity.Low)]
+        [InlineData("newpassword", "newpassword", ManagedPwdComplexity.High)]
+        public void UserPasswordFailingTheRulesIsRefused(string password, string confirm, ManagedPwdComplexity complexity)
         {
-            UserFixture f = new UserFixture(false);
-            using (Form form = Host(f.Pane))
+            SecurityManagerView view;
+            using (DefaultsView(out view, cfg => cfg.GlobalSecurity.ServiceUserPwdComplexity = complexity))
             {
-                f.SetPassword(password, confirm);
+                string before = Users(view).ManagedCfgSecServiceUsr.Password;
 
-                Assert.Equal("OldPassword1", f.User.Password);
-                Assert.Equal(0, f.Dirty);
+                TypePassword(view, password, confirm);
+
+                Assert.Equal(before, Users(view).ManagedCfgSecServiceUsr.Password);
+                Assert.False(view.IsDirty);
             }
         }
 
         [Fact]
-        public void UniqueAdministratorKeepsSecurityGroupsFromUsers()
+        public void GeneralSettingEditReachesTheSettingsAndTheRules()
         {
-            UserFixture f = new UserFixture(true);
-            using (Form form = Host(f.Pane))
+            SecurityManagerView view;
+            using (DefaultsView(out view))
             {
-                ListView groups = Find<ListView>(f.Pane, "m_lstGroups");
-                groups.Items[0].Checked = true;
+                Find<NumericUpDown>(view, "m_nudUserPwdSize").Value = 12;
 
-                Assert.False(groups.Items[0].Checked);
-                Assert.Empty(f.User.GroupGuids);
-                Assert.Equal(0, f.Dirty);
+                Assert.Equal(12, view.CfgSecurity.GlobalSecurity.ServiceUserPwdSize);
+                Assert.Equal(12, SecurityValidation.MinUserPasswordLength);
+                Assert.True(view.IsDirty);
             }
         }
 
         [Fact]
-        public void GeneralSettingEditReachesTheRecordAndRefreshesTheView()
+        public void UniqueAdministratorFlagFollowsTheUsersSecurityRights()
         {
-            ManagedCfgSecGlobal global = new ManagedCfgSecGlobal();
-            GlobalDomain pane = new GlobalDomain();
-            int dirty = 0, updates = 0;
-            pane.OnDirty += s => dirty++;
-            pane.UpdateDataEvent += (s, e) => updates++;
-            pane.ManagedSecGlobal = global;
-            using (Form form = Host(pane))
+            SecurityManagerView view;
+            using (DefaultsView(out view))
             {
-                Find<NumericUpDown>(pane, "m_nudUserPwdSize").Value = 12;
+                CheckBox unique = Find<CheckBox>(view, "m_chkUniqueAdministrator");
+                // Administrator belongs to Security Admin, the group holding security rights.
+                Assert.False(unique.Enabled);
 
-                Assert.Equal(12, global.ServiceUserPwdSize);
-                Assert.Equal(1, dirty);
-                Assert.Equal(1, updates);
-            }
-        }
+                GroupItem(view, "Security Admin").Checked = false;
+                view.UpdateData();
+                Assert.True(unique.Enabled);
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void UniqueAdministratorFlagFollowsCanSetUniqueSecurity(bool bCanSet)
-        {
-            GlobalDomain pane = new GlobalDomain();
-            pane.ManagedSecGlobal = new ManagedCfgSecGlobal();
-            pane.CanSetUniqueSecurity = bCanSet;
-            using (Form form = Host(pane))
-            {
-                Assert.Equal(bCanSet, Find<CheckBox>(pane, "m_chkUniqueAdministrator").Enabled);
+                unique.Checked = true;
+                GroupItem(view, "Security Admin").Checked = true;
+
+                Assert.True(view.CfgSecurity.GlobalSecurity.UniqueAdministratorFlag);
+                Assert.False(GroupItem(view, "Security Admin").Checked);
+                Assert.Equal(1, Users(view).ManagedCfgSecServiceUsr.GroupGuids.Count);
             }
         }
     }
