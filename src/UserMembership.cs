@@ -45,7 +45,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         public UserMembership()
         {
             InitializeComponent();
-            lblDetailsTitle.Text = Resources.SERVICE_USER;
+            lblDetailsTitle.Text = Resources.SERVICE_USER + ":";
             columnHeader1.Text = Resources.RIGHTS_GROUPS;
             // Every status the account status texts cover, in enum order.
             for (eManagedUserAccountStatus status = eManagedUserAccountStatus.ENABLED; status <= eManagedUserAccountStatus.PASSWORDEXPIRY; status++)
