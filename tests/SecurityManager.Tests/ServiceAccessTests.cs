@@ -77,7 +77,7 @@ namespace SecurityManager.Tests
                 SecurityManagerView.appData = new AppData();
         }
 
-        private static WISystems Unit(string userName, string password)
+        internal static WISystems Unit(string userName, string password)
         {
             return new WISystems
             {
@@ -87,21 +87,21 @@ namespace SecurityManager.Tests
             };
         }
 
-        private static IPOSecurityServiceAccess LoginSecurity(string userName, string password, bool secure = false)
+        internal static IPOSecurityServiceAccess LoginSecurity(string userName, string password, bool secure = false)
         {
             ServiceAccessHost host = IPOSecurityServiceAccess.Login(Unit(userName, password), secure, 1);
             Assert.Equal(1, host.iRet);
             return (IPOSecurityServiceAccess)host.ServiceAccess;
         }
 
-        private static ManagedCfgSecurity Load(IPOSecurityServiceAccess access)
+        internal static ManagedCfgSecurity Load(IPOSecurityServiceAccess access)
         {
             ManagedCfgSecurity settings = new ManagedCfgSecurity();
             settings.OpenConfigStream(access.LoadIPOSecurityData());
             return settings;
         }
 
-        private static void Save(IPOSecurityServiceAccess access, ManagedCfgSecurity settings)
+        internal static void Save(IPOSecurityServiceAccess access, ManagedCfgSecurity settings)
         {
             MemoryStream ms = new MemoryStream();
             settings.SaveConfigStream(ms);

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Galdevia.JalvaNo.SecurityManager;
+using Galdevia.JalvaNo.SecurityManager.DataServices;
+using UpgdWiz;
+using Xunit;
+
+namespace SecurityManager.Tests
+{
+    /// <summary>
+    /// The unit commands (reboot, shut down, change mode, erase security settings) driven through
+    /// their dialogs, as the main form's menu opens them, against the unit stand-in.
+    /// </summary>
+    [Collection("Unit")]
+    public class UnitCommandTests
+    {
+        private readonly UnitStandIn m_Unit;
+        private readonly List<string> m_Shown = new List<string>();
+
+        public UnitCommandTests(UnitStandIn unit)
+        {
+            m_Unit = unit;
+            if (SecurityManagerView.appData == null)
+                SecurityManagerView.appData = new AppData();
+        }
+
+        [Theory]
+        [InlineData("m_rbTimedRebootButton", "chkOutgoing", false, "RebootTOD by Administrator: at 14:30, outgoing calls barred: True, incoming calls barred: False")]
+        [InlineData("m_rbWhenFreeRadioButton", "chkIncoming", true, "RebootWhenFree by Administrator: outgoing calls barred: False, incoming calls barred: True")]
+        public void RebootReachesTheUnitWithItsTimeAndBarring(string mode, string barring, bool secure, string received)
+        {
+            SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Administrator", "Administrator"), secure);
+            DialogResult result = Run(dialog, () =>
+            {
+                Find<RadioButton>(dialog, mode).Checked = true;
+                Find<CheckBox>(dialog, barring).Checked = true;
+                Find<DateTimePicker>(dialog, "m_dateTimePicker").Value = DateTime.Today.AddHours(14.5);
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.True(m_Unit.WaitForOutput(received), m_Unit.Output);
+        }
+
+        [Fact]
+        public void RebootIsRefusedToAUserWhoseGroupsLackTheRight()
+        {
+            // A Manager Group member: configuration rights, among them reboot when free, but not
+            // an immediate reboot.
+            using (IPOSecurityServiceAccess access = ServiceAccessTests.LoginSecurity("security", "securitypwd"))
+            {
+                ManagedCfgSecurity settings = ServiceAccessTests.Load(access);
+                ManagedCfgSecServiceUser manager = new ManagedCfgSecServiceUser { UserName = "Manager1", Password = "ManagerPwd1" };
+                foreach (ManagedCfgSecSARGroup group in settings.ManagedCfgSecSARGroups)
+                    if (group.GroupName == "Manager Group")
+                        manager.GroupGuids.Add(group.GUID);
+                settings.ManagedCfgSecServiceUsers.Add(manager);
+                ServiceAccessTests.Save(access, settings);
+            }
+
+            int before = m_Unit.Output.Length;
+            SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Manager1", "ManagerPwd1"), false);
+            DialogResult result = Run(dialog, () => { });
+
+            Assert.NotEqual(DialogResult.OK, result);
+            Assert.True(m_Unit.WaitForOutput("GetConfigurationAccess by Manager1: rights 0x223"), m_Unit.Output);
+            // The dialog sends no command the unit would have to refuse.
+            Assert.DoesNotContain("refused", m_Unit.Output.Substring(before));
+            // Refused, it asks for other credentials.
+            Assert.Contains(typeof(Login3p2).Name, m_Shown);
+        }
+
+        [Fact]
+        public void ShutdownReachesTheUnitWithItsTime()
+        {
+            SAPShutdownDlg dialog = new SAPShutdownDlg(ServiceAccessTests.Unit("Administrator", "Administrator"), false);
+            DialogResult result = Run(dialog, () => Find<DomainUpDown>(dialog, "dudTimeout").SelectedItem = "01:30");
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.True(m_Unit.WaitForOutput("SystemShutdown by Administrator: for 01:30"), m_Unit.Output);
+        }
+
+        /// <summary>
+        /// On a unit in a server mode the erase runs only when the Administrator password entered
+        /// is the unit's own.
+        /// </summary>
+        [Theory]
+        [InlineData(WISystems.IPOMode.StandardMode, "security", "securitypwd", true)]
+        [InlineData(WISystems.IPOMode.ServerPrimary, "Administrator", "Administrator", true)]
+        [InlineData(WISystems.IPOMode.ServerPrimary, "Administrator", "NotThePassword", false)]
+        public void EraseReturnsTheUnitsSecuritySettingsToTheDefaults(WISystems.IPOMode mode, string userName, string password, bool erases)
+        {
+            using (IPOSecurityServiceAccess access = ServiceAccessTests.LoginSecurity("security", "securitypwd"))
+            {
+                ManagedCfgSecurity settings = ServiceAccessTests.Load(access);
+                settings.ManagedCfgSecServiceUsers.Add(new ManagedCfgSecServiceUser { UserName = "Erased", Password = "ErasedPwd1" });
+                ServiceAccessTests.Save(access, settings);
+            }
+
+            bool erased;
+            using (Answer(null, form =>
+            {
+                // The search dialog returns the unit with the credentials entered for it.
+                UpgradeWiz search = form as UpgradeWiz;
+                if (search != null)
+                {
+                    WISystems unit = ServiceAccessTests.Unit(userName, password);
+                    unit.SystemMode = mode;
+                    search.SelectedList.Add(unit);
+                }
+            }))
+            {
+                erased = SecurityManagerView.ResetSecuritySettings(SecurityManagerView.appData);
+            }
+
+            Assert.Equal(erases, erased);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "IPOffice", "DefaultSecurity.xml")))
+                dir = Path.GetDirectoryName(dir);
+            MemoryStream defaults = new MemoryStream();
+            ManagedCfgSecurity expected = new ManagedCfgSecurity();
+            using (FileStream file = File.OpenRead(Path.Combine(dir, "stubs", "IPOffice", "DefaultSecurity.xml")))
+                expected.OpenConfigStream(file);
+            expected.SaveConfigStream(defaults);
+            using (IPOSecurityServiceAccess access = ServiceAccessTests.LoginSecurity("security", "securitypwd"))
+                Assert.Equal(erases, defaults.ToArray().SequenceEqual(access.LoadIPOSecurityData().ToArray()));
+        }
+
+        private static T Find<T>(Form dialog, string name) where T : Control
+        {
+            return (T)dialog.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Shows the dialog as the menu does; once it is shown, fill sets its controls and its OK
+        /// button is pressed. Every other dialog that opens meanwhile is answered by Answer.
+        /// </summary>
+        private DialogResult Run(Form dialog, Action fill)
+        {
+            dialog.Shown += (s, e) => dialog.BeginInvoke((Action)(() =>
+            {
+                fill();
+                Find<Button>(dialog, "btnOk").PerformClick();
+                // A refused command leaves the dialog open for another try.
+                if (dialog.DialogResult == DialogResult.None)
+                    dialog.DialogResult = DialogResult.Cancel;
+            }));
+            using (Answer(dialog, form => { }))
+            using (dialog)
+                return dialog.ShowDialog();
+        }
+
+        /// <summary>
+        /// Until disposed, closes the newest modal dialog other than except, after letting fill
+        /// fill it in: message boxes with Yes (the answer their callers go on with), a login dialog
+        /// with Cancel, any other with OK. Keeps the type and caption of each in m_Shown.
+        /// </summary>
+        private IDisposable Answer(Form except, Action<Form> fill)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form newest = null;
+                foreach (Form form in Application.OpenForms)
+                    if (form.Modal && form != except && form.DialogResult == DialogResult.None)
+                        newest = form;
+                if (newest == null)
+                    return;
+                m_Shown.Add(newest.GetType().Name);
+                m_Shown.Add(newest.Text);
+                fill(newest);
+                newest.DialogResult = newest is Login3p2 ? DialogResult.Cancel
+                    : newest.GetType().Namespace == typeof(Form).Namespace ? DialogResult.Yes : DialogResult.OK;
+            };
+            timer.Start();
+            return timer;
+        }
+    }
+}
