@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ChangePasswordNamespace;
 using Galdevia.JalvaNo.SecurityManager;
 using Galdevia.JalvaNo.SecurityManager.DataServices;
 using UpgdWiz;
@@ -47,19 +48,7 @@ namespace SecurityManager.Tests
         [Fact]
         public void RebootIsRefusedToAUserWhoseGroupsLackTheRight()
         {
-            // A Manager Group member: configuration rights, among them reboot when free, but not
-            // an immediate reboot.
-            using (IPOSecurityServiceAccess access = ServiceAccessTests.LoginSecurity("security", "securitypwd"))
-            {
-                ManagedCfgSecurity settings = ServiceAccessTests.Load(access);
-                ManagedCfgSecServiceUser manager = new ManagedCfgSecServiceUser { UserName = "Manager1", Password = "ManagerPwd1" };
-                foreach (ManagedCfgSecSARGroup group in settings.ManagedCfgSecSARGroups)
-                    if (group.GroupName == "Manager Group")
-                        manager.GroupGuids.Add(group.GUID);
-                settings.ManagedCfgSecServiceUsers.Add(manager);
-                ServiceAccessTests.Save(access, settings);
-            }
-
+            AddManager("Manager1", eManagedUserAccountStatus.ENABLED);
             int before = m_Unit.Output.Length;
             SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Manager1", "ManagerPwd1"), false);
             DialogResult result = Run(dialog, () => { });
@@ -70,6 +59,23 @@ namespace SecurityManager.Tests
             Assert.DoesNotContain("refused", m_Unit.Output.Substring(before));
             // Refused, it asks for other credentials.
             Assert.Contains(typeof(Login3p2).Name, m_Shown);
+        }
+
+        [Fact]
+        public void RebootFollowsAPasswordChangeTheUnitAsksFor()
+        {
+            AddManager("Manager2", eManagedUserAccountStatus.NEW_PASSWORD);
+            SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Manager2", "ManagerPwd1"), false);
+            DialogResult result = Run(dialog, () => Find<RadioButton>(dialog, "m_rbWhenFreeRadioButton").Checked = true, form =>
+            {
+                ChangePassword change = form as ChangePassword;
+                if (change != null)
+                    change.StrNewPassword = "ManagerPwd2";
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.True(m_Unit.WaitForOutput("RebootWhenFree by Manager2"), m_Unit.Output);
+            Assert.Contains("password of Manager2 changed", m_Unit.Output);
         }
 
         [Fact]
@@ -128,6 +134,24 @@ namespace SecurityManager.Tests
                 Assert.Equal(erases, defaults.ToArray().SequenceEqual(access.LoadIPOSecurityData().ToArray()));
         }
 
+        /// <summary>
+        /// Adds a service user of the Manager Group: configuration rights, among them a reboot
+        /// when free, but not an immediate reboot.
+        /// </summary>
+        private static void AddManager(string userName, eManagedUserAccountStatus status)
+        {
+            using (IPOSecurityServiceAccess access = ServiceAccessTests.LoginSecurity("security", "securitypwd"))
+            {
+                ManagedCfgSecurity settings = ServiceAccessTests.Load(access);
+                ManagedCfgSecServiceUser manager = new ManagedCfgSecServiceUser { UserName = userName, Password = "ManagerPwd1", AccountStatus = status };
+                foreach (ManagedCfgSecSARGroup group in settings.ManagedCfgSecSARGroups)
+                    if (group.GroupName == "Manager Group")
+                        manager.GroupGuids.Add(group.GUID);
+                settings.ManagedCfgSecServiceUsers.Add(manager);
+                ServiceAccessTests.Save(access, settings);
+            }
+        }
+
         private static T Find<T>(Form dialog, string name) where T : Control
         {
             return (T)dialog.Controls.Find(name, true)[0];
@@ -135,9 +159,10 @@ namespace SecurityManager.Tests
 
         /// <summary>
         /// Shows the dialog as the menu does; once it is shown, fill sets its controls and its OK
-        /// button is pressed. Every other dialog that opens meanwhile is answered by Answer.
+        /// button is pressed. Every other dialog that opens meanwhile is answered by Answer, after
+        /// fillOther fills it in.
         /// </summary>
-        private DialogResult Run(Form dialog, Action fill)
+        private DialogResult Run(Form dialog, Action fill, Action<Form> fillOther = null)
         {
             dialog.Shown += (s, e) => dialog.BeginInvoke((Action)(() =>
             {
@@ -147,7 +172,7 @@ namespace SecurityManager.Tests
                 if (dialog.DialogResult == DialogResult.None)
                     dialog.DialogResult = DialogResult.Cancel;
             }));
-            using (Answer(dialog, form => { }))
+            using (Answer(dialog, fillOther ?? (form => { })))
             using (dialog)
                 return dialog.ShowDialog();
         }
