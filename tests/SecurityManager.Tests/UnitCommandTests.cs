@@ -48,13 +48,13 @@ namespace SecurityManager.Tests
         [Fact]
         public void RebootIsRefusedToAUserWhoseGroupsLackTheRight()
         {
-            AddManager("Manager1", eManagedUserAccountStatus.ENABLED);
+            AddUser("Operator1", "Operator Group", eManagedUserAccountStatus.ENABLED);
             int before = m_Unit.Output.Length;
-            SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Manager1", "ManagerPwd1"), false);
+            SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Operator1", "UserPwd1"), false);
             DialogResult result = Run(dialog, () => { });
 
             Assert.NotEqual(DialogResult.OK, result);
-            Assert.True(m_Unit.WaitForOutput("GetConfigurationAccess by Manager1: rights 0x223"), m_Unit.Output);
+            Assert.True(m_Unit.WaitForOutput("GetConfigurationAccess by Operator1: rights 0x3007"), m_Unit.Output);
             // The dialog sends no command the unit would have to refuse.
             Assert.DoesNotContain("refused", m_Unit.Output.Substring(before));
             // Refused, it asks for other credentials.
@@ -64,13 +64,13 @@ namespace SecurityManager.Tests
         [Fact]
         public void RebootFollowsAPasswordChangeTheUnitAsksFor()
         {
-            AddManager("Manager2", eManagedUserAccountStatus.NEW_PASSWORD);
-            SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Manager2", "ManagerPwd1"), false);
+            AddUser("Manager2", "Manager Group", eManagedUserAccountStatus.NEW_PASSWORD);
+            SAPRebootDlg dialog = new SAPRebootDlg(ServiceAccessTests.Unit("Manager2", "UserPwd1"), false);
             DialogResult result = Run(dialog, () => Find<RadioButton>(dialog, "m_rbWhenFreeRadioButton").Checked = true, form =>
             {
                 ChangePassword change = form as ChangePassword;
                 if (change != null)
-                    change.StrNewPassword = "ManagerPwd2";
+                    change.StrNewPassword = "UserPwd2";
             });
 
             Assert.Equal(DialogResult.OK, result);
@@ -135,19 +135,18 @@ namespace SecurityManager.Tests
         }
 
         /// <summary>
-        /// Adds a service user of the Manager Group: configuration rights, among them a reboot
-        /// when free, but not an immediate reboot.
+        /// Adds a service user, member of the named rights group, with the password UserPwd1.
         /// </summary>
-        private static void AddManager(string userName, eManagedUserAccountStatus status)
+        private static void AddUser(string userName, string groupName, eManagedUserAccountStatus status)
         {
             using (IPOSecurityServiceAccess access = ServiceAccessTests.LoginSecurity("security", "securitypwd"))
             {
                 ManagedCfgSecurity settings = ServiceAccessTests.Load(access);
-                ManagedCfgSecServiceUser manager = new ManagedCfgSecServiceUser { UserName = userName, Password = "ManagerPwd1", AccountStatus = status };
+                ManagedCfgSecServiceUser user = new ManagedCfgSecServiceUser { UserName = userName, Password = "UserPwd1", AccountStatus = status };
                 foreach (ManagedCfgSecSARGroup group in settings.ManagedCfgSecSARGroups)
-                    if (group.GroupName == "Manager Group")
-                        manager.GroupGuids.Add(group.GUID);
-                settings.ManagedCfgSecServiceUsers.Add(manager);
+                    if (group.GroupName == groupName)
+                        user.GroupGuids.Add(group.GUID);
+                settings.ManagedCfgSecServiceUsers.Add(user);
                 ServiceAccessTests.Save(access, settings);
             }
         }
