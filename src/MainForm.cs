@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Galdevia.JalvaNo.SecurityManager.DataServices;
 using Galdevia.JalvaNo.SecurityManager.Properties;
 using UpgdWiz;
 
@@ -285,11 +286,38 @@ namespace Galdevia.JalvaNo.SecurityManager
                 new SAPShutdownDlg(system, SecurityManagerView.appData.SecureCommunications).ShowDialog(this);
         }
 
+        /// <summary>
+        /// The dialog only picks the mode; the host sends it to the unit's configuration service,
+        /// asking for other credentials while the unit refuses.
+        /// </summary>
         private void mnuChangeMode_Click(object sender, EventArgs e)
         {
             WISystems system = LocateUnit();
-            if (system != null)
-                new SAPChangeModeDlg(system, SecurityManagerView.appData.SecureCommunications).ShowDialog(this);
+            bool secure = SecurityManagerView.appData.SecureCommunications;
+            SAPChangeModeDlg dialog = system == null ? null : new SAPChangeModeDlg(system, secure);
+            if (dialog == null || dialog.ShowDialog(this) != DialogResult.OK)
+                return;
+            byte[] mode = { (byte)dialog.SystemMode };
+            while (true)
+            {
+                using (IPOConfigServiceAccess access = IPOConfigServiceAccess.Login(system, secure).ServiceAccess as IPOConfigServiceAccess)
+                {
+                    byte[] reply;
+                    bool loggedIn = access != null && access.Result != null && access.Result.Status == eStatus.Succeeded;
+                    if (loggedIn && access.SwitchCommand(IPOServiceAccess.eConfigurationAdminMsgID.ChangeMode, mode.Length, ref mode, out reply))
+                        return;
+                    MessageBox.Show(this, loggedIn ? string.Format(Resources.SERVICE_COMMAND_FAILED, access.GetLastError()) : Resources.LOGIN_ERROR,
+                        Resources.ERRORSTR + " - " + system.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                Login3p2 login = new Login3p2();
+                login.UserName = system.UserName;
+                login.Text = Resources.CONFIGURATION_LOGIN_CAPTION;
+                login.ChangeUnitDescription(system.Name + " - " + system.Type);
+                if (login.ShowDialog(this) != DialogResult.OK)
+                    return;
+                system.UserName = login.UserName;
+                system.Password = login.Password;
+            }
         }
 
         private void mnuCut_Click(object sender, EventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ChangePasswordNamespace;
 using Galdevia.JalvaNo.SecurityManager;
@@ -79,6 +80,38 @@ namespace SecurityManager.Tests
         }
 
         [Fact]
+        public void ModeChangeFromTheMenuReachesTheUnitOnceAUserWithTheRightLogsIn()
+        {
+            AddUser("Operator2", "Operator Group", eManagedUserAccountStatus.ENABLED);
+            int before = m_Unit.Output.Length;
+            using (MainForm main = new MainForm(new SecurityManagerView(new DummyManagedCfgSystem(), SecurityManagerView.appData)))
+            using (Answer(null, form =>
+            {
+                if (form is UpgradeWiz)
+                    ((UpgradeWiz)form).SelectedList.Add(ServiceAccessTests.Unit("Operator2", "UserPwd1"));
+                if (form is SAPChangeModeDlg)
+                {
+                    Find<RadioButton>(form, "rbQuick").Checked = true;
+                    Find<Button>(form, "btnOk").PerformClick();
+                }
+                if (form is Login3p2)
+                {
+                    ((Login3p2)form).UserName = "Administrator";
+                    Find<TextBox>(form, c => ((TextBox)c).UseSystemPasswordChar).Text = "Administrator";
+                    form.DialogResult = DialogResult.OK;
+                }
+            }))
+            {
+                main.Show();
+                ((ToolStripItem)typeof(MainForm).GetField("mnuChangeMode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+            }
+
+            Assert.True(m_Unit.WaitForOutput("ChangeMode by Administrator: to QuickStartMode"), m_Unit.Output);
+            Assert.Contains("login Operator2: granted", m_Unit.Output.Substring(before));
+            Assert.Contains("refused", m_Unit.Output.Substring(before));
+        }
+
+        [Fact]
         public void ShutdownReachesTheUnitWithItsTime()
         {
             SAPShutdownDlg dialog = new SAPShutdownDlg(ServiceAccessTests.Unit("Administrator", "Administrator"), false);
@@ -90,10 +123,9 @@ namespace SecurityManager.Tests
 
         /// <summary>
         /// On a unit in a server mode the erase runs only when the Administrator password entered
-        /// is the unit's own.
+        /// is the unit's own. (ViewTests erases a unit in standard mode from the menu.)
         /// </summary>
         [Theory]
-        [InlineData(WISystems.IPOMode.StandardMode, "security", "securitypwd", true)]
         [InlineData(WISystems.IPOMode.ServerPrimary, "Administrator", "Administrator", true)]
         [InlineData(WISystems.IPOMode.ServerPrimary, "Administrator", "NotThePassword", false)]
         public void EraseReturnsTheUnitsSecuritySettingsToTheDefaults(WISystems.IPOMode mode, string userName, string password, bool erases)
@@ -151,9 +183,20 @@ namespace SecurityManager.Tests
             }
         }
 
-        private static T Find<T>(Form dialog, string name) where T : Control
+        private static T Find<T>(Control parent, string name) where T : Control
         {
-            return (T)dialog.Controls.Find(name, true)[0];
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        private static T Find<T>(Control parent, Func<Control, bool> match) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c is T && match(c) ? (T)c : Find<T>(c, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         /// <summary>
@@ -177,9 +220,10 @@ namespace SecurityManager.Tests
         }
 
         /// <summary>
-        /// Until disposed, closes the newest modal dialog other than except, after letting fill
-        /// fill it in: message boxes with Yes (the answer their callers go on with), a login dialog
-        /// with Cancel, any other with OK. Keeps the type and caption of each in m_Shown.
+        /// Until disposed, answers the newest modal dialog other than except, after letting fill
+        /// fill it in (and answer it): message boxes with Yes (the answer their callers go on with),
+        /// a login dialog with Cancel, any other with OK. Keeps the type and caption of each in
+        /// m_Shown.
         /// </summary>
         private IDisposable Answer(Form except, Action<Form> fill)
         {
@@ -195,8 +239,9 @@ namespace SecurityManager.Tests
                 m_Shown.Add(newest.GetType().Name);
                 m_Shown.Add(newest.Text);
                 fill(newest);
-                newest.DialogResult = newest is Login3p2 ? DialogResult.Cancel
-                    : newest.GetType().Namespace == typeof(Form).Namespace ? DialogResult.Yes : DialogResult.OK;
+                if (newest.DialogResult == DialogResult.None)
+                    newest.DialogResult = newest is Login3p2 ? DialogResult.Cancel
+                        : newest.GetType().Namespace == typeof(Form).Namespace ? DialogResult.Yes : DialogResult.OK;
             };
             timer.Start();
             return timer;
