@@ -141,14 +141,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         private bool IsSecurityGroupBlocked(ManagedCfgSecSARGroup grp)
         {
-            if (!m_bUniqueAdministrator)
-                return false;
-            foreach (ManagedCfgSecSARGroupEntry entry in grp.ManagedCfgSecSARGroupEntries)
-            {
-                if (entry.ServiceGuid == m_SecurityServiceGuid && entry.ServiceAccessFlags != 0)
-                    return true;
-            }
-            return false;
+            return m_bUniqueAdministrator && grp.HoldsAnyRights(m_SecurityServiceGuid);
         }
 
         private void FillGroups()

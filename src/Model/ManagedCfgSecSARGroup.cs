@@ -23,17 +23,17 @@ namespace Galdevia.JalvaNo.SecurityManager
         [XmlArrayItem(typeof(ManagedCfgSecSARGroupEntry))]
         public ArrayList ManagedCfgSecSARGroupEntries { get; set; } = new ArrayList();
 
-        private ManagedCfgSecSARGroupEntry GetEntry(ManagedCfgSecService svc, bool bCreate)
+        private ManagedCfgSecSARGroupEntry GetEntry(string serviceGuid, bool bCreate)
         {
             foreach (ManagedCfgSecSARGroupEntry entry in ManagedCfgSecSARGroupEntries)
             {
-                if (entry.ServiceGuid == svc.GUID)
+                if (entry.ServiceGuid == serviceGuid)
                     return entry;
             }
             if (!bCreate)
                 return null;
             ManagedCfgSecSARGroupEntry newEntry = new ManagedCfgSecSARGroupEntry();
-            newEntry.ServiceGuid = svc.GUID;
+            newEntry.ServiceGuid = serviceGuid;
             ManagedCfgSecSARGroupEntries.Add(newEntry);
             return newEntry;
         }
@@ -43,7 +43,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         public bool AddRights(ManagedCfgSecService svc, uint rights)
         {
-            GetEntry(svc, true).ServiceAccessFlags |= rights;
+            GetEntry(svc.GUID, true).ServiceAccessFlags |= rights;
             return true;
         }
 
@@ -52,7 +52,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         public bool RevokeRights(ManagedCfgSecService svc, uint rights)
         {
-            ManagedCfgSecSARGroupEntry entry = GetEntry(svc, false);
+            ManagedCfgSecSARGroupEntry entry = GetEntry(svc.GUID, false);
             if (entry == null)
                 return false;
             entry.ServiceAccessFlags &= ~rights;
@@ -64,8 +64,17 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         public bool HasRights(ManagedCfgSecService svc, uint rights)
         {
-            ManagedCfgSecSARGroupEntry entry = GetEntry(svc, false);
+            ManagedCfgSecSARGroupEntry entry = GetEntry(svc.GUID, false);
             return entry != null && (entry.ServiceAccessFlags & rights) == rights;
+        }
+
+        /// <summary>
+        /// True when the group holds any right on the service with this GUID.
+        /// </summary>
+        public bool HoldsAnyRights(string serviceGuid)
+        {
+            ManagedCfgSecSARGroupEntry entry = GetEntry(serviceGuid, false);
+            return entry != null && entry.ServiceAccessFlags != 0;
         }
 
         /// <summary>
@@ -74,7 +83,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         public bool SetUserRights(ManagedCfgSecService svc, uint rights)
         {
-            ManagedCfgSecSARGroupEntry entry = GetEntry(svc, true);
+            ManagedCfgSecSARGroupEntry entry = GetEntry(svc.GUID, true);
             entry.ServiceAccessFlags = (entry.ServiceAccessFlags & ~OperatorRights) | (rights & OperatorRights);
             return true;
         }

@@ -100,20 +100,10 @@ namespace Galdevia.JalvaNo.SecurityManager
                         continue;
                     foreach (ManagedCfgSecSARGroup grp in ManagedCfgSecSARGroups)
                     {
-                        if (user.GroupGuids.Contains(grp.GUID) && HoldsAny(grp, svc))
+                        if (user.GroupGuids.Contains(grp.GUID) && grp.HoldsAnyRights(svc.GUID))
                             return true;
                     }
                 }
-            }
-            return false;
-        }
-
-        private static bool HoldsAny(ManagedCfgSecSARGroup grp, ManagedCfgSecService svc)
-        {
-            foreach (ManagedCfgSecSARGroupEntry entry in grp.ManagedCfgSecSARGroupEntries)
-            {
-                if (entry.ServiceGuid == svc.GUID && entry.ServiceAccessFlags != 0)
-                    return true;
             }
             return false;
         }
