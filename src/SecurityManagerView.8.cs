@@ -196,7 +196,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 if (user != null)
                 {
                     user.GUID = Guid.NewGuid().ToString();
-                    user.UserName = UniqueName(user.UserName, UserNameInUse);
+                    user.UserName = UniqueName(user.UserName, m_SecurityValidation.UserNameInUse);
                     return AddUser(user);
                 }
                 ManagedCfgSecSARGroup grp = (ManagedCfgSecSARGroup)record;
@@ -555,16 +555,6 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         #region Users and groups
 
-        private bool UserNameInUse(string name, string guid)
-        {
-            foreach (ManagedCfgSecServiceUser user in m_ManagedCfgSecurity.ManagedCfgSecServiceUsers)
-            {
-                if (user.GUID != guid && string.Equals(user.UserName, name, StringComparison.OrdinalIgnoreCase))
-                    return true;
-            }
-            return false;
-        }
-
         private bool GroupNameInUse(string name, string guid)
         {
             return !m_SecurityValidation.GroupNameValidation(name, null, guid);
@@ -602,7 +592,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         {
             if (!bCanCreateUser || ViewOnly)
                 return false;
-            if (UserNameInUse(user.UserName, user.GUID))
+            if (m_SecurityValidation.UserNameInUse(user.UserName, user.GUID))
             {
                 MessageBox.Show(Resources.SERVICE_USER_MUST_BE_UNIQUE, Resources.VALIDATION_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -907,10 +897,8 @@ namespace Galdevia.JalvaNo.SecurityManager
             ManagedCfgSecServiceUser user = m_lstUsersGroup.Items[e.Item].Tag as ManagedCfgSecServiceUser;
             if (e.Label == null || user == null)
                 return;
-            string error = null;
-            if (!m_SecurityValidation.UserNameValidating(e.Label, null, null))
-                error = e.Label.Contains(" ") ? Resources.NO_SPACES_IN_NAME : string.Format(Resources.NAME_MUST_BE_AT_LEAST_N_CHARACTERS, SecurityValidation.s_MinUserNameLength);
-            else if (UserNameInUse(e.Label, user.GUID))
+            string error = SecurityValidation.UserNameError(e.Label);
+            if (error == null && m_SecurityValidation.UserNameInUse(e.Label, user.GUID))
                 error = Resources.SERVICE_USER_MUST_BE_UNIQUE;
             if (error != null)
             {
@@ -1088,10 +1076,11 @@ namespace Galdevia.JalvaNo.SecurityManager
             }
             foreach (ManagedCfgSecServiceUser user in m_ManagedCfgSecurity.ManagedCfgSecServiceUsers)
             {
-                if (!m_SecurityValidation.UserNameValidating(user.UserName, null, null))
-                    failures.Add(Resources.SERVICE_USERS + " - " + user.UserName + ": " + string.Format(Resources.NAME_MUST_BE_AT_LEAST_N_CHARACTERS, SecurityValidation.s_MinUserNameLength));
-                else if (UserNameInUse(user.UserName, user.GUID))
-                    failures.Add(Resources.SERVICE_USERS + " - " + user.UserName + ": " + Resources.SERVICE_USER_MUST_BE_UNIQUE);
+                string error = SecurityValidation.UserNameError(user.UserName);
+                if (error == null && m_SecurityValidation.UserNameInUse(user.UserName, user.GUID))
+                    error = Resources.SERVICE_USER_MUST_BE_UNIQUE;
+                if (error != null)
+                    failures.Add(Resources.SERVICE_USERS + " - " + user.UserName + ": " + error);
             }
             if (failures.Count != 0)
                 MessageBox.Show(string.Join("\n", failures), Resources.VALIDATION_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Stop);

@@ -49,7 +49,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// <summary>
         /// Returns the error text for a user name, or null when it is valid.
         /// </summary>
-        private static string UserNameError(string name)
+        internal static string UserNameError(string name)
         {
             if (name == null || name.Length < s_MinUserNameLength)
                 return string.Format(Resources.NAME_MUST_BE_AT_LEAST_N_CHARACTERS, s_MinUserNameLength);
@@ -134,6 +134,21 @@ namespace Galdevia.JalvaNo.SecurityManager
             if (ctrl != null)
                 m_ErrorProvider.SetError(ctrl, error ?? string.Empty);
             return error == null;
+        }
+
+        /// <summary>
+        /// True when a service user other than the one with this GUID has the name, in any case.
+        /// </summary>
+        public bool UserNameInUse(string name, string guid)
+        {
+            if (m_ManagedCfgSecurity == null)
+                return false;
+            foreach (ManagedCfgSecServiceUser user in m_ManagedCfgSecurity.ManagedCfgSecServiceUsers)
+            {
+                if (user.GUID != guid && string.Equals(user.UserName, name, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            return false;
         }
 
         public static string GetCommonName(X509Certificate2 cert)

@@ -193,18 +193,6 @@ namespace Galdevia.JalvaNo.SecurityManager
             get { return SecurityManagerView.Instance == null ? null : SecurityManagerView.Instance.CfgSecurity; }
         }
 
-        private bool UserNameInUse(string name)
-        {
-            if (CfgSecurity == null)
-                return false;
-            foreach (ManagedCfgSecServiceUser user in CfgSecurity.ManagedCfgSecServiceUsers)
-            {
-                if (user.GUID != m_ManagedCfgSecServiceUser.GUID && string.Equals(user.UserName, name, StringComparison.OrdinalIgnoreCase))
-                    return true;
-            }
-            return false;
-        }
-
         private void m_lstGroups_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
             if (!IsEditing)
@@ -248,7 +236,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             {
                 CancelEventArgs check = new CancelEventArgs();
                 SecurityValidation.GetSecurityValidation().UserNameValidating(m_edtUserName, check);
-                bool bInUse = !check.Cancel && UserNameInUse(m_edtUserName.Text);
+                bool bInUse = !check.Cancel && SecurityValidation.GetSecurityValidation().UserNameInUse(m_edtUserName.Text, m_ManagedCfgSecServiceUser.GUID);
                 m_ErrorProvider.SetError(m_edtUserName, bInUse ? Resources.SERVICE_USER_MUST_BE_UNIQUE : string.Empty);
                 if (check.Cancel || bInUse)
                     return;
