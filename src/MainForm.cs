@@ -257,19 +257,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         private WISystems LocateUnit()
         {
-            if (m_View.LoggedInUser != null)
-                return m_View.LoggedInUser;
-            AppData appData = SecurityManagerView.appData;
-            UpgradeWiz search = SecurityManagerView.CreateSearchWizard(new DummyManagedCfgSystem());
-            search.SearchCriteria = appData.TCPSearchCriteria;
-            search.LastLogedInUser = appData.LastLoggedinUser;
-            search.MinSwitchVersion = "4.0 (0)";
-            search.MaxSwitchVersion = appData.MaxConfigVersion;
-            search.LoginCaption = Resources.CONFIGURATION_LOGIN_CAPTION;
-            if (search.ShowDialog(this) != DialogResult.OK || search.SelectedList.Count == 0)
-                return null;
-            appData.LastLoggedinUser = search.LastLogedInUser;
-            return search.SelectedList[0] as WISystems;
+            return m_View.LoggedInUser ?? SecurityManagerView.LocateUnit(this, new DummyManagedCfgSystem(), "4.0 (0)", Resources.CONFIGURATION_LOGIN_CAPTION, false);
         }
 
         private void mnuReboot_Click(object sender, EventArgs e)

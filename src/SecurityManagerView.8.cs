@@ -59,7 +59,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         public bool SaveIPOSecurityData()
         {
             bool bRet = false;
-            WISystems system = m_CurrentWISystem ?? LocateUnit(m_dummy);
+            WISystems system = m_CurrentWISystem ?? LocateUnit(null, m_dummy, "3.2 (0)", Resources.SECURITY_LOGIN_CAPTION, true);
             if (system == null)
                 return bRet;
 
@@ -130,24 +130,24 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         public bool TestLogin(DummyManagedCfgSystem aDummy)
         {
-            WISystems system = m_CurrentWISystem ?? LocateUnit(aDummy);
+            WISystems system = m_CurrentWISystem ?? LocateUnit(null, aDummy, "3.2 (0)", Resources.SECURITY_LOGIN_CAPTION, true);
             return system != null && IsValidSecurityLogin(system);
         }
 
         /// <summary>
-        /// The unit chosen in the search dialog, with the credentials for its security service;
-        /// null when none is chosen.
+        /// The unit chosen in the search dialog, with the credentials its login caption asks
+        /// for; null when none is chosen.
         /// </summary>
-        private WISystems LocateUnit(DummyManagedCfgSystem aDummy)
+        internal static WISystems LocateUnit(IWin32Window owner, DummyManagedCfgSystem aDummy, string minSwitchVersion, string loginCaption, bool bSecurityLocate)
         {
             UpgradeWiz search = CreateSearchWizard(aDummy);
             search.SearchCriteria = m_appData.TCPSearchCriteria;
             search.LastLogedInUser = m_appData.LastLoggedinUser;
-            search.MinSwitchVersion = "3.2 (0)";
+            search.MinSwitchVersion = minSwitchVersion;
             search.MaxSwitchVersion = m_appData.MaxConfigVersion;
-            search.LoginCaption = Resources.SECURITY_LOGIN_CAPTION;
-            search.IsSecurityLocate = true;
-            if (search.ShowDialog() != DialogResult.OK || search.SelectedList.Count == 0)
+            search.LoginCaption = loginCaption;
+            search.IsSecurityLocate = bSecurityLocate;
+            if (search.ShowDialog(owner) != DialogResult.OK || search.SelectedList.Count == 0)
                 return null;
             m_appData.LastLoggedinUser = search.LastLogedInUser;
             return search.SelectedList[0] as WISystems;
