@@ -557,8 +557,10 @@ namespace Galdevia.JalvaNo.SecurityManager
             if (ValidateCerificate(collection.IDCertificate, false) &&
                 AssignServerCertificate(collection.IDCertificate, collection.privateKey, collection.privateKeyType))
             {
+                // The identity slot is shown already; the trusted list changes only when some were added.
                 bool bTrusted = AddTrustedCertificates(collection.TCSCertificates) > 0;
-                UpdateData(false);
+                if (bTrusted)
+                    UpdateData(false);
                 MessageBox.Show(bTrusted ? Resources.CERT_IMPORT_ID_SUCCESSFULL_WITH_TCS : Resources.CERT_IMPORT_ID_SUCCESSFULL_NO_TCS,
                     Resources.CERT_MSG_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
