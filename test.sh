@@ -6,11 +6,16 @@ cd "$(dirname "$0")"
 dotnet build src/SecurityManager.csproj -nologo -v q
 dotnet build stubs/IPOffice/IPOffice.csproj -nologo -v q
 dotnet build tests/SecurityManager.Tests/SecurityManager.Tests.csproj -nologo -v q
+runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+# The tests run in a home of their own, so that Mono's file dialog starts afresh and does not
+# open in a folder an earlier run remembered; the folder may be gone.
+export HOME=$(mktemp -d)
+trap 'rm -rf "$HOME"' EXIT
 # Mono trusts the unit stand-in's TLS certificate only once it is in the user's store.
 cert-sync --user stubs/IPOffice/unit.pem >/dev/null
 set +e
 out=tests/SecurityManager.Tests/bin/Debug/net48
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+mono $runner \
     "$out/SecurityManager.Tests.dll" -noshadow -xml "$out/results.xml"
 rc=$?
 total=$(grep -o 'total="[0-9]*"' "$out/results.xml" | head -1 | grep -o '[0-9]*')

@@ -12,6 +12,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         public bool SecureCommunications { get; set; } = Get("SecureCommunications", false);
         public bool SECentralAccess { get; set; } = Get("SECentralAccess", false);
         public int SECentralAccessPort { get; set; } = Get("SECentralAccessPort", 7070);
+        /// <summary>The primary unit's address for central access; empty for the unit's own.</summary>
+        public string PrimarySysEndPoint { get; set; } = Get("PrimarySysEndPoint", string.Empty);
         public object TCPSearchCriteria { get; set; } = Get("TCPSearchCriteria", "127.0.0.1");
         public string MaxConfigVersion { get; set; } = Get("MaxConfigVersion", "11.1 (0)");
         public string LastLoggedinUser { get; set; } = Get("LastLoggedinUser", "security");

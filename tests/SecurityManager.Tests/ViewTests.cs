@@ -436,32 +436,56 @@ namespace SecurityManager.Tests
                 w.Click("SaveButton");
                 Assert.False(w.View.IsDirty);
             }
+            using (Window w = new Window())
+            {
+                OpenThroughCentralAccess(w, f =>
+                {
+                    if (f is Login3p2)
+                        return Login(f, "AgeingUser", "OldPassword1");
+                    if (f is ChangePasswordNamespace.ChangePassword)
+                    {
+                        ((ChangePasswordNamespace.ChangePassword)f).StrNewPassword = "NewPassword1";
+                        return DialogResult.OK;
+                    }
+                    return DialogResult.None;
+                });
+
+                Assert.Contains(w.Dialogs, f => f is ChangePasswordNamespace.ChangePassword);
+                Assert.Equal("NewPassword1", w.View.LoggedInUser.Password);
+                Assert.Equal(5, w.Tree.Nodes[0].Nodes.Count);
+                w.Select("GROUPS");
+                Assert.Contains("Central Group", w.Names("m_lstGroupsGroup"));
+            }
+        }
+
+        [Fact]
+        public void AWrongPasswordThroughCentralAccessShowsTheLoginFailureAndLoadsNothing()
+        {
+            using (Window w = new Window())
+            {
+                OpenThroughCentralAccess(w, f => f is Login3p2 ? Login(f, "security", "wrongpwd") : DialogResult.None);
+
+                Assert.StartsWith(string.Format(Text("SMA_LOGIN_FAILURE_MSG"), 401, ""), w.Messages[0]);
+                Assert.Equal(0, w.Tree.Nodes[0].Nodes.Count);
+            }
+        }
+
+        /// <summary>
+        /// Opens the settings with central access on. The stand-in runs as a standard mode unit;
+        /// here it is taken for a primary one, which central access serves.
+        /// </summary>
+        private static void OpenThroughCentralAccess(Window w, Func<Form, DialogResult> answer)
+        {
             SecurityManagerView.appData.SECentralAccess = true;
             try
             {
-                using (Window w = new Window())
+                w.Answer = f =>
                 {
-                    w.Answer = f =>
-                    {
-                        // The stand-in runs as a standard mode unit; here it is taken for a
-                        // primary one, which central access serves.
-                        if (f is UpgradeWiz)
-                            ((WISystems)((ListView)Find(f, c => c is ListView)).Items[0].Tag).SystemMode = WISystems.IPOMode.primary;
-                        if (f is Login3p2)
-                            return Login(f, "AgeingUser", "OldPassword1");
-                        if (f is ChangePasswordNamespace.ChangePassword)
-                        {
-                            ((ChangePasswordNamespace.ChangePassword)f).StrNewPassword = "NewPassword1";
-                            return DialogResult.OK;
-                        }
-                        return DialogResult.None;
-                    };
-                    w.Click("openJalvaNoButton");
-
-                    Assert.Contains(w.Dialogs, f => f is ChangePasswordNamespace.ChangePassword);
-                    Assert.Equal("NewPassword1", w.View.LoggedInUser.Password);
-                    Assert.Equal(5, w.Tree.Nodes[0].Nodes.Count);
-                }
+                    if (f is UpgradeWiz)
+                        ((WISystems)((ListView)Find(f, c => c is ListView)).Items[0].Tag).SystemMode = WISystems.IPOMode.primary;
+                    return answer(f);
+                };
+                w.Click("openJalvaNoButton");
             }
             finally
             {
