@@ -1449,6 +1449,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         private void btnValidate_Click(object sender, EventArgs e)
         {
+            SecurityManagerView.Instance.ValidateConfigurationButton_Click(sender, e);
         }
 
         public bool CanMoveNext

@@ -119,6 +119,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                     m_userDetails.UniqueSecurityDetails(
                         m_ManagedCfgSecurity.GlobalSecurity.UniqueAdministratorFlag,
                         SecurityServiceGUID());
+                    m_groupDetails.CanSetSecurityRights = !m_ManagedCfgSecurity.GlobalSecurity.UniqueAdministratorFlag;
                     m_userDetails.ManagedCfgSecSARGroups = m_ManagedCfgSecurity.ManagedCfgSecSARGroups;
 
                     // Same strict limit as groups. With a maximum of 25 users, 25 existing users

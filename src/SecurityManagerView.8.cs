@@ -1051,7 +1051,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// Validates every pane with its settings, every rights group name and every service user
         /// name, and reports what fails.
         /// </summary>
-        private void ValidateConfigurationButton_Click(object sender, EventArgs e)
+        internal void ValidateConfigurationButton_Click(object sender, EventArgs e)
         {
             List<string> failures = new List<string>();
             UserControl[] panes = { m_globalDomain, m_localDomain, m_serviceRights, m_userDetails, m_groupDetails };
@@ -1085,7 +1085,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             if (failures.Count != 0)
                 MessageBox.Show(string.Join("\n", failures), Resources.VALIDATION_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             else
-                MessageBox.Show("No validation errors were found.", ValidateConfigurationButton.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(Resources.NO_VALIDATION_ERRORS, ValidateConfigurationButton.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         #endregion

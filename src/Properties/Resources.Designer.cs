@@ -1483,6 +1483,12 @@ namespace Galdevia.JalvaNo.SecurityManager.Properties {
                 return ResourceManager.GetString("NO_TELEPHONY_CERTIFICATE_SELECTED", resourceCulture);
             }
         }
+        
+        internal static string NO_VALIDATION_ERRORS {
+            get {
+                return ResourceManager.GetString("NO_VALIDATION_ERRORS", resourceCulture);
+            }
+        }
 
 
         internal static string NOCOMMONCAPABILITY {

@@ -214,9 +214,9 @@ namespace SecurityManager.Tests
         }
 
         [Theory]
-        [InlineData("btnAssignCert", "btnDeleteCert", false)]
-        [InlineData("btnAssignCertTel", "btnDeleteCertTel", true)]
-        public void DeletingCertificate_ClearsItsSlotOnly(string assign, string delete, bool telephony)
+        [InlineData("btnDeleteCert", false)]
+        [InlineData("btnDeleteCertTel", true)]
+        public void DeletingCertificate_ClearsItsSlotOnly(string delete, bool telephony)
         {
             Answer(Ok, Ok);
             Field<CheckBox>("cbUseTelephonyCertificate").Checked = true;
@@ -268,8 +268,8 @@ namespace SecurityManager.Tests
             Assert.Equal(Resources.GetString(reason), m_Shown.Single());
         }
 
-        // The view's dirty state is not made yet (SecurityManagerView.IsDirty); the pane's OnDirty,
-        // which the view listens to, is tested here.
+        // The pane's OnDirty, which the view listens to for its dirty state
+        // (SecurityManagerView.IsDirty), is tested here.
         [Theory]
         [InlineData(8081, 8081, true)]
         [InlineData(0, 80, false)]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Galdevia.JalvaNo.SecurityManager;
@@ -8,8 +9,8 @@ using Xunit;
 namespace SecurityManager.Tests
 {
     /// <summary>
-    /// The general settings pane and the service user pane, edited through their own controls
-    /// inside a view that holds the unit's default settings.
+    /// The general settings pane, the service user pane and the rights group pane, edited through
+    /// their own controls inside a view that holds the unit's default settings.
     /// </summary>
     public class PanesTests
     {
@@ -142,6 +143,27 @@ namespace SecurityManager.Tests
                 Assert.True(view.CfgSecurity.GlobalSecurity.UniqueAdministratorFlag);
                 Assert.False(GroupItem(view, "Security Admin").Checked);
                 Assert.Equal(1, Users(view).ManagedCfgSecServiceUsr.GroupGuids.Count);
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SecurityAdministrationRightsAreGivenUnlessTheAdministratorIsUnique(bool unique)
+        {
+            SecurityManagerView view;
+            using (DefaultsView(out view, cfg => cfg.GlobalSecurity.UniqueAdministratorFlag = unique))
+            {
+                GroupMembership groups = Find<GroupMembership>(view, "m_groupDetails");
+                ListView rights = Find<ListView>(groups, "m_lstSecurityAdminGroups");
+                ManagedCfgSecService security = view.CfgSecurity.ManagedCfgSecServices.Cast<ManagedCfgSecService>()
+                    .Single(svc => svc.ServiceType == ManagedCfgSecService.ServiceId.Security);
+                Assert.False(groups.ManagedCfgSecSARGrp.HoldsAnyRights(security.GUID));
+
+                rights.Items[0].Checked = true;
+
+                Assert.Equal(!unique, rights.Enabled);
+                Assert.Equal(!unique, groups.ManagedCfgSecSARGrp.HasRights(security, ((ServiceAccessDetails)rights.Items[0].Tag).ID));
             }
         }
     }

@@ -660,14 +660,19 @@ namespace SecurityManager.Tests
             {
                 using (Window w = new Window())
                 {
+                    ToolStripItem groupValidate = (ToolStripItem)Member(Member(w.View, "m_groupDetails"), "btnValidate");
                     w.OpenOffline(DefaultSettingsFile);
                     w.Click("ValidateConfigurationButton");
+                    groupValidate.PerformClick();
                     w.OpenOffline(path);
                     w.Click("ValidateConfigurationButton");
+                    groupValidate.PerformClick();
 
-                    Assert.Equal(2, w.Messages.Count);
-                    Assert.DoesNotContain(Text("SERVICE_USER_MUST_BE_UNIQUE"), w.Messages[0]);
-                    string[] failures = w.Messages[1].Split('\n');
+                    Assert.Equal(4, w.Messages.Count);
+                    Assert.Equal(Text("NO_VALIDATION_ERRORS"), w.Messages[0]);
+                    Assert.Equal(w.Messages[0], w.Messages[1]);
+                    Assert.Equal(w.Messages[2], w.Messages[3]);
+                    string[] failures = w.Messages[2].Split('\n');
                     Assert.Equal(3, failures.Length);
                     Assert.Equal(2, failures.Count(f => f.EndsWith(Text("SERVICE_USER_MUST_BE_UNIQUE"))));
                     Assert.Contains(failures, f => f.Contains(" - abc: "));
