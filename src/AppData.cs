@@ -17,6 +17,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         public object TCPSearchCriteria { get; set; } = Get("TCPSearchCriteria", "127.0.0.1");
         public string MaxConfigVersion { get; set; } = Get("MaxConfigVersion", "11.1 (0)");
         public string LastLoggedinUser { get; set; } = Get("LastLoggedinUser", "security");
+        /// <summary>The security administrator's password the erase of a server-mode unit logs in with.</summary>
+        public string SecurityAdminPassword { get; set; } = Get("SecurityAdminPassword", string.Empty);
         public bool EnableBasicBTSecurity { get; set; } = Get("EnableBasicBTSecurity", false);
         public bool UDPDiscoveryEnabled { get; set; } = Get("UDPDiscoveryEnabled", true);
         public bool TCPDiscoveryEnabled { get; set; } = Get("TCPDiscoveryEnabled", true);

@@ -342,7 +342,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
 		private void managedCfgSecSARGroupBindingSource_ListChanged(Object sender, System.ComponentModel.ListChangedEventArgs e)
 		{
-			if ( m_fireDirty != null) m_fireDirty(this);
+			if ( !m_bLoading && m_fireDirty != null) m_fireDirty(this);
 		}
 
 		/// <summary>

@@ -450,7 +450,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             this.numEASGPort.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.managedCfgSecDomainBindingSource, "EASGPort", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             resources.ApplyResources(this.numEASGPort, "numEASGPort");
             this.numEASGPort.Maximum = new decimal(new int[] {
-            65536,
+            65535,
             0,
             0,
             0});

@@ -149,6 +149,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         private CertCollection GetCertCollectionFromBinaryFile(string strFileName, string strPassword, X509Certificate2Collection x509CertColl, bool isTCS)
         {
             CertCollection collection = new CertCollection();
+            // Cleared first, so the key type below comes only from this import's export.
+            SecurityValidation.IsPrivateKeyConvertedToBase64 = false;
             //populate certificates
             if (x509CertColl != null)
             {
@@ -693,6 +695,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             MessageBox.Show(Resources.CERTIFICATE_WO_PRIVATEKEY, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
+                        AssignServerCertificate(cert, null, ManagedPrivateKeyType.None);
                     }
                 }
             }

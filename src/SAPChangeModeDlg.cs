@@ -59,6 +59,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         public SAPChangeModeDlg(WISystems systemChangeMode, bool bSecure)
         {
             m_bSecure = bSecure;
+            InitializeComponent();
             UpgradeWiz.FixupControls(this); // scale original design to current screen resolution
 
             this.CenterToScreen();
@@ -68,8 +69,6 @@ namespace Galdevia.JalvaNo.SecurityManager
             // cancelled or closed without OK.
             systemMode = WISystems.IPOMode.StandardMode;
              
-
-            InitializeComponent();
 
             // Older systems hide these options; a hidden button cannot be picked by the user, so
             // OK then falls through to StandardMode.

@@ -218,10 +218,12 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 }
 
                                 // bRet also stays false when the selected mode lacks the matching
-                                // right, so no command is sent.
+                                // right, so no command is sent; that is reported after a login that
+                                // succeeded, a failed login having had its own message.
                                 if (!bRet)
                                 {
-                                    MessageBox.Show(Resources.INSUFFICIENT_RIGHTS, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    if (ioa != null && ioa.Result != null && ioa.Result.Status == eStatus.Succeeded)
+                                        MessageBox.Show(Resources.INSUFFICIENT_RIGHTS, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 }
                                 else
                                 {
@@ -277,8 +279,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                 }
                 catch (Exception E)
                 {
-                    // Exceptions only go to the trace. The dialog stays open and gives no message.
+                    // The dialog stays open and tells the user why nothing was sent.
                     System.Diagnostics.Trace.Write(E.Message);
+                    MessageBox.Show(E.Message, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally
                 {

@@ -190,9 +190,11 @@ namespace Galdevia.JalvaNo.SecurityManager
                             }
 
                             // inform user if sufficient rights haven't been login
+                            // (after a login that succeeded; a failed login has had its own message)
                             if (!bSuccess)
                             {
-                                MessageBox.Show(Resources.INSUFFICIENT_RIGHTS, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                if ((loginServiceAccess != null) && (loginServiceAccess.Result != null) && (loginServiceAccess.Result.Status == eStatus.Succeeded))
+                                    MessageBox.Show(Resources.INSUFFICIENT_RIGHTS, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                             else
                             {
@@ -279,8 +281,9 @@ namespace Galdevia.JalvaNo.SecurityManager
             }
             catch (Exception ex)
             {
-                // Exceptions are only traced and no message is shown to the user.
+                // Exceptions are traced and shown to the user.
                 System.Diagnostics.Trace.Write(ex.Message);
+                MessageBox.Show(ex.Message, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

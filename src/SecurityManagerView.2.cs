@@ -34,8 +34,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                 if (!bWrite)
                 {
                     // Loading is raised on both panels before any data is assigned and lowered
-                    // only after every panel is filled. Assignments made in between therefore
-                    // happen while the panels report loading.
+                    // only after every panel is filled, or when filling fails. Assignments made in
+                    // between therefore happen while the panels report loading.
                     m_localDomain.Loading = true;
                     m_userDetails.Loading = true;
                     this.UpdateTreeImages();
@@ -143,8 +143,11 @@ namespace Galdevia.JalvaNo.SecurityManager
             }
             catch (System.Exception e)
             {
-                // Only the message is traced. The method then returns false.
+                // Only the message is traced, and the panels stop loading. The method then
+                // returns false.
                 Trace.Write(e.Message);
+                m_localDomain.Loading = false;
+                m_userDetails.Loading = false;
             }
             return bResult;
         }

@@ -105,8 +105,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                     long id = 0;
 
                     // This callback is process-wide through ServicePointManager, so it also
-                    // validates any other HTTPS request made before it is removed after the login
-                    // and fetch.
+                    // validates any other HTTPS request made before the finally block below
+                    // removes it, on every way out of the login and fetch.
                     ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
 
                     SMAServiceAccessHost loginResult = IPOSMAServiceAccess.Login(ipaddr, appData.SECentralAccessPort, m_CurrentWISystem.UserName,
@@ -256,8 +256,6 @@ namespace Galdevia.JalvaNo.SecurityManager
                     {
                         MessageBox.Show(Properties.Resources.SMA_ERR_MAX_USR_SESSION, Properties.Resources.SMA_SEC_CONFIG_ACCESS_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
-
-                    ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
                 }
                 else
                 {
@@ -454,12 +452,12 @@ namespace Galdevia.JalvaNo.SecurityManager
                         // This error can occurs if the other network Element (system) is upgrading it's security config file
                         else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Cause == eCause.PasswordInProgress)
                         {
-                            // A return of "1" cancels and break leaves the do loop at once. Any
-                            // other answer logs in again without asking for credentials.
+                            // A return of "1" cancels and leaves the settings loaded before as they
+                            // are. Any other answer logs in again without asking for credentials.
                             if (WindowsControlLibrary.SingleButtonMessageBox.ShowBox(Properties.Resources.SAP_CAUSE_PWD_IN_PROGRESS, Properties.Resources.SECURITY + " - " + m_CurrentWISystem.Name, 3) == "1")
                             {
                                 result1 = DialogResult.Cancel;
-                                break;
+                                return procedureSuccessStatus;
                             }
                             else
                             {
@@ -529,9 +527,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                         }
                     } while (result1 == DialogResult.Retry);
 
-                    // Success here depends only on the access object and its Result being present,
-                    // not on the stream.
-                    if (ipoServiceAccess != null && ipoServiceAccess.Result != null)
+                    // Success here needs the access object, its Result and the loaded stream.
+                    if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ms1 != null)
                     {
                         if (m_ManagedCfgSecurity != null)
                         {
@@ -585,6 +582,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             finally
             {
                 this.Cursor = cursor;
+                ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
             }
 
 

@@ -204,7 +204,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             // Uses the same login mode value as the other sends, not the value 1
                             // used by the probes.
                             byte bMultiMode = 8;
-                            ServiceAccessHost objServiceAccessHost = IPOSecurityServiceAccess.Login("security", "securitypwd",
+                            ServiceAccessHost objServiceAccessHost = IPOSecurityServiceAccess.Login("security", CurrentWISystem.UserName == "security" ? CurrentWISystem.Password : "securitypwd",
                                 CurrentWISystem.EndPoint.Address, 
                                 CurrentWISystem.MAC, bSecure, bMultiMode, CurrentWISystem.Type,CurrentWISystem.LocalNICAddress,CurrentWISystem);
 
@@ -290,7 +290,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                         strErrorTip = objIPOSecurityServiceAccess.Result.CauseDescription;
                                     }
 
-                                    return bFlag;
+                                    return false;
                                 }
 
                                 byte[] abDataToBePassed = null;
@@ -353,7 +353,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 strErrorTip = objIPOSecurityServiceAccessReq.Result.CauseDescription;
                             }
 
-                            return bFlag;
+                            return false;
                         }
 
                         byte[] abDataToBePassed = null;
@@ -382,11 +382,12 @@ namespace Galdevia.JalvaNo.SecurityManager
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                // An exception, such as a network error, fails the change and gives its reason.
+                strErrorTip = e.Message;
+                return false;
             }
-            // Any exception lands here and returns bFlag as it stood, so the caller sees false
-            // unless the last send had already succeeded.
             return bFlag;
         }
         #endregion

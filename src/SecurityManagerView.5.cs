@@ -54,10 +54,11 @@ namespace Galdevia.JalvaNo.SecurityManager
                             {
                                 //try to login with security password
                                 WISystems clonned = new WISystems(system);
-                                // On server-mode systems the erase runs as the "security" user.
+                                // On server-mode systems the erase runs as the "security" user,
+                                // with the password of the SecurityAdminPassword setting.
                                 // That user's configuration is read first, to check that the
                                 // Administrator password just typed matches the stored one.
-                                clonned.UserName = "security"; clonned.Password = "securitypwd";
+                                clonned.UserName = "security"; clonned.Password = _appData.SecurityAdminPassword;
                                 ManagedCfgSecurity securityData = LoadSecurityConfiguration(clonned, _appData);
                                 if (securityData != null)
                                 {
@@ -72,7 +73,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                                 // From here on the login uses the security
                                                 // credentials rather than the Administrator ones
                                                 // entered in the dialog.
-                                                system.UserName = "security"; system.Password = "securitypwd";
+                                                system.UserName = "security"; system.Password = _appData.SecurityAdminPassword;
                                                 break;
                                             }
                                             else
@@ -225,8 +226,9 @@ namespace Galdevia.JalvaNo.SecurityManager
             }
             catch (Exception ex)
             {
-                // Exceptions are only traced. The caller sees false, the same as a cancel.
+                // The caller sees false, and the user is told why.
                 Trace.Write(ex.Message);
+                MessageBox.Show(string.Format(Properties.Resources.FAILED_TO_RESET_THE_SECURITY_SETTINGS_REPORTED_ERROR_IS, ex.Message), Properties.Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return bRet;
@@ -470,9 +472,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                         }
                     }
                 } while (userResult == DialogResult.Retry);
-                // This tests only that a result exists, not that the load succeeded. When ms is
-                // null, OpenConfigStream or Close throws, and the catch below returns null.
-                if (iposervice != null && iposervice.Result != null)
+                // Settings are made only from a stream that was loaded; without one the error below
+                // is shown and null is returned.
+                if (iposervice != null && iposervice.Result != null && ms != null)
                 {
                     retVal = new ManagedCfgSecurity();
                     retVal.OpenConfigStream(ms);

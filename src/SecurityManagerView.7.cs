@@ -313,14 +313,15 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// The packed form is 37 bytes, and the MemoryStream wraps that fixed array, so it cannot
+        /// The packed form is 78 bytes: the GUID text after its 2-byte byte-order mark, then the
+        /// rights in 4 bytes at offset 74. The MemoryStream wraps that fixed array, so it cannot
         /// grow past that length.
         /// </summary>
         public byte[] Raw
         {
             get
             {
-                byte[] bytes = new byte[37];
+                byte[] bytes = new byte[78];
 
                 MemoryStream memStream = new MemoryStream(bytes);
                 System.Text.Encoding memEncoding = System.Text.Encoding.BigEndianUnicode;
@@ -329,6 +330,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                 StreamWriter streamWriter = new StreamWriter(memStream, memEncoding, 36);
 
                 streamWriter.Write(m_guid);
+                streamWriter.Flush();
+                Array.Copy(BitConverter.GetBytes(m_Rights), 0, bytes, 74, 4);
 
                 return bytes;
             }
@@ -348,11 +351,10 @@ namespace Galdevia.JalvaNo.SecurityManager
                 // '\0'.
                 streamReader.ReadBlock(guidChars, 0, 36);
 
-                m_guid = Convert.ToString(guidChars);
-                // The rights value is taken from the single byte at index 37, so only values 0 to
-                // 255 come through here, and the input array must hold at least 38 bytes or an
-                // IndexOutOfRangeException is thrown.
-                uint uiRights = value[37];
+                m_guid = new string(guidChars).TrimEnd('\0');
+                // The rights value is taken from the 4 bytes at offset 74, so the input array must
+                // hold at least 78 bytes or an ArgumentException is thrown.
+                uint uiRights = BitConverter.ToUInt32(value, 74);
                 m_Rights = uiRights;
             }
         }

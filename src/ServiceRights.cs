@@ -462,7 +462,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                             for (int c = 0; c < m_cboSecurityLevel.Items.Count; c++)
                             {
                                 ServiceSecurityLevelHelper h = (ServiceSecurityLevelHelper)m_cboSecurityLevel.Items[c];
-                                if (h.ServiceSecurityValue == m_ManagedCfgSecService.ServiceSecurityLevel)
+                                // A legacy level is shown on the strong encryption entry, as on loading.
+                                if (h.ServiceSecurityValue == m_ManagedCfgSecService.ServiceSecurityLevel ||
+                                    (m_ManagedCfgSecService.ServiceSecurityLevel == eServiceSecurityLevel.eSSLLegacy && h.ServiceSecurityValue == eServiceSecurityLevel.eSSLStrongEncryption))
                                 {
                                     // Detach the handler while restoring the old entry. Otherwise
                                     // setting SelectedIndex runs this method again, which writes
@@ -578,8 +580,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         }
 
         /// <summary>
-        /// Only the chosen application's flag is set to true. Flags of the other applications are
-        /// left as they were, and NullApplication clears only the ENM flag.
+        /// Only the chosen application's flag is set to true; the flags of the other applications
+        /// are cleared, and NullApplication clears them all.
         /// </summary>
         private void m_cboAccessSource_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -589,6 +591,9 @@ namespace Galdevia.JalvaNo.SecurityManager
             }
 
             ServiceAccessSourceHelper helper = (ServiceAccessSourceHelper)m_cboAccessSource.SelectedItem;
+            m_ManagedCfgSecService.ENMServiceAccessSource = false;
+            m_ManagedCfgSecService.SMGRServiceAccessSource = false;
+            m_ManagedCfgSecService.MidMarketServiceAccessSource = false;
             switch (helper.ServiceAccessSourceValue)
             {
                 case eApplicationID.ENM:

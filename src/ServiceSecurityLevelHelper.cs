@@ -81,7 +81,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 					}
 				case eServiceSecurityLevel.Low_Security_Required_Signed:
 					{
-						strText = Resources.SERVICESECURITYLEVELUNSECURE_AND_SECURE;
+						strText = Resources.SERVICESECURITYLEVELLOWREQUIREDSIGNED;
 						break;
 					}
 				case eServiceSecurityLevel.Disabled:

@@ -49,8 +49,8 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
         {
             bool b_Rtn = false;
             // Any exception, such as an index error from a too-short array, is traced and
-            // swallowed and false is returned. Fields assigned before the failure keep their new
-            // values.
+            // swallowed and false is returned, as it is when the array is too short for the
+            // version. Fields assigned before the failure keep their new values.
             try
             {
                 // Layout: byte 0 is the protocol version, byte 1 the variant, and the version
@@ -59,8 +59,7 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
                 // The cast does not check that the byte is a defined eIPOVariant member; Variant
                 // hands back the raw byte.
                 m_variant = (eIPOVariant)raw[1];
-                m_ipoVersion.UnPack(raw, 2);
-                b_Rtn = true;
+                b_Rtn = m_ipoVersion.UnPack(raw, 2);
             }
             catch (Exception e)
             {

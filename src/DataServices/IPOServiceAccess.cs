@@ -857,7 +857,7 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
                     Response response=null;
                     if (challenge.m_bCapabilities != null)
                     {
-                        if (challenge.m_bCapabilities.Length>1 && challenge.m_bCapabilities[2]==1)
+                        if (challenge.m_bCapabilities.Length>2 && challenge.m_bCapabilities[2]==1)
                         {
                             byte[] response_data = new byte[80];
                             byte   response_size = (byte)(this.AccessRequest.PasswordBE.Length+2);
@@ -868,7 +868,7 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
                                 return bSuccess;
                             }
                         }
-                        else if (challenge.m_bCapabilities.Length>1 && (challenge.m_bCapabilities[2]& 2)==2)
+                        else if (challenge.m_bCapabilities.Length>2 && (challenge.m_bCapabilities[2]& 2)==2)
                         {
                             // Use AES Encryption
 

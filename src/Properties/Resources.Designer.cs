@@ -1905,6 +1905,12 @@ namespace Galdevia.JalvaNo.SecurityManager.Properties {
             }
         }
         
+        internal static string SERVICESECURITYLEVELLOWREQUIREDSIGNED {
+            get {
+                return ResourceManager.GetString("SERVICESECURITYLEVELLOWREQUIREDSIGNED", resourceCulture);
+            }
+        }
+        
         internal static string SERVICESECURITYLEVELMEDIUM {
             get {
                 return ResourceManager.GetString("SERVICESECURITYLEVELMEDIUM", resourceCulture);

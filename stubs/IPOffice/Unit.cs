@@ -238,12 +238,24 @@ namespace IPOffice
 
         /// <summary>
         /// Changes the password of the named account (the security administrator or a service
-        /// user) when the old password matches; a service user may change only its own.
+        /// user) when the old password matches; a service user may change only its own. The
+        /// security administrator also changes the legacy system password, giving the old one.
         /// </summary>
         internal int ChangePassword(string loggedIn, ePasswordType type, string name, string oldPassword, string newPassword)
         {
             lock (this)
             {
+                if (type == ePasswordType.SystemPassword)
+                {
+                    if (!IsSecurityAdministrator(loggedIn) || m_Settings.DomainSecurity.LegacySystemPassword != oldPassword)
+                    {
+                        return ServiceSession.ErrAccessDenied;
+                    }
+                    m_Settings.DomainSecurity.LegacySystemPassword = newPassword;
+                    Save();
+                    Console.WriteLine("legacy system password changed");
+                    return ServiceSession.NoError;
+                }
                 ManagedCfgSecServiceUser user = User(name);
                 bool admin = type == ePasswordType.SecurityAdministrator && IsSecurityAdministrator(name);
                 if (!admin && (type != ePasswordType.ServiceUser || user == null))

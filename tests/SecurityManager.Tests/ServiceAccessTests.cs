@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -185,6 +186,53 @@ namespace SecurityManager.Tests
                 Assert.Equal(eCause.NoCause, access.Result.Cause);
             using (IPOSecurityServiceAccess access = LoginSecurity("Changing", "OldPassword1"))
                 Assert.Equal(eStatus.Failed, access.Result.Status);
+        }
+
+        /// <summary>
+        /// On 9.1 the security administrator's change takes the legacy system password along,
+        /// logged in with the password the administrator has now.
+        /// </summary>
+        [Fact]
+        public void SecurityAdministratorWithAPasswordOfItsOwnChangesItAndTheLegacySystemPassword()
+        {
+            SetSecurityPassword("securitypwd", "SecurityPwd2");
+            string error = "";
+            bool changed = false;
+            try
+            {
+                using (CloseDialogs(form =>
+                {
+                    ChangePassword dialog = form as ChangePassword;
+                    if (dialog == null)
+                        return;
+                    dialog.StrNewPassword = "securitypwd";
+                    // The legacy section's old, new and confirm boxes.
+                    TextBox[] legacy = dialog.Controls[0].Controls.OfType<GroupBox>().Last().Controls[0].Controls.OfType<TextBox>().ToArray();
+                    legacy[1].Text = legacy[2].Text = "LegacyPwd1";
+                }))
+                {
+                    changed = SecurityManagerView.ChangeServiceUserPassword(Unit("security", "SecurityPwd2"), ePasswordType.SecurityAdministrator, false, ref error);
+                }
+            }
+            finally
+            {
+                if (!changed)
+                    SetSecurityPassword("SecurityPwd2", "securitypwd");
+            }
+
+            Assert.True(changed, error);
+            using (IPOSecurityServiceAccess access = LoginSecurity("security", "securitypwd"))
+                Assert.Equal("LegacyPwd1", Load(access).DomainSecurity.LegacySystemPassword);
+        }
+
+        private static void SetSecurityPassword(string current, string password)
+        {
+            using (IPOSecurityServiceAccess access = LoginSecurity("security", current))
+            {
+                ManagedCfgSecurity settings = Load(access);
+                settings.GlobalSecurity.AdminPassword = password;
+                Save(access, settings);
+            }
         }
 
         [Fact]

@@ -308,6 +308,42 @@ namespace SecurityManager.Tests
         }
 
         [Fact]
+        public void ServicesShowTheirOwnLevelAndTakeOneAccessSourceAtATime()
+        {
+            string path = SettingsFile(cfg =>
+            {
+                ManagedCfgSecService status = cfg.ManagedCfgSecServices.Cast<ManagedCfgSecService>().First(s => s.ServiceType == ManagedCfgSecService.ServiceId.SERVICE_ID_SSA);
+                status.ServiceSecurityLevel = eServiceSecurityLevel.Low_Security_Required_Signed;
+                status.SMGRServiceAccessSource = true;
+            });
+            try
+            {
+                using (Window w = new Window())
+                {
+                    w.OpenOffline(path);
+                    w.Select("SERVICES");
+                    ListViewItem item = w.List("m_lstServicesGroup").Items.Cast<ListViewItem>()
+                        .First(i => ((ManagedCfgSecService)i.Tag).ServiceType == ManagedCfgSecService.ServiceId.SERVICE_ID_SSA);
+                    Assert.Equal(Text("SERVICESECURITYLEVELLOWREQUIREDSIGNED"), item.SubItems[1].Text);
+
+                    item.Selected = true;
+                    ComboBox source = (ComboBox)Find(w.View, c => c.Name == "m_cboAccessSource");
+                    // None, the mid-market manager, the system manager.
+                    Assert.Equal(2, source.SelectedIndex);
+                    source.SelectedIndex = 1;
+                    source.SelectedIndex = 0;
+
+                    ManagedCfgSecService status = (ManagedCfgSecService)item.Tag;
+                    Assert.False(status.SMGRServiceAccessSource || status.MidMarketServiceAccessSource);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void AnAddedUserAndGroupAreSentAndFoundOnReopening()
         {
             string group;
@@ -415,21 +451,28 @@ namespace SecurityManager.Tests
             }
         }
 
-        [Fact]
-        public void AnAgeingAccountChangesItsPasswordThroughCentralAccessBeforeTheSettingsAreRead()
+        /// <summary>
+        /// Also when the change is cancelled and nothing is read, the view leaves no certificate
+        /// check of its own behind for the program's other HTTPS requests.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AnAgeingAccountChangesItsPasswordThroughCentralAccessBeforeTheSettingsAreRead(bool cancel)
         {
+            string name = cancel ? "CancellingUser" : "AgeingUser";
             using (Window w = new Window())
             {
                 w.Open();
                 ManagedCfgSecurity cfg = w.View.CfgSecurity;
                 ManagedCfgSecService web = cfg.ManagedCfgSecServices.Cast<ManagedCfgSecService>()
                     .First(s => s.ServiceType == ManagedCfgSecService.ServiceId.DevicePortalWebServices);
-                ManagedCfgSecSARGroup grp = new ManagedCfgSecSARGroup { GroupName = "Central Group" };
+                ManagedCfgSecSARGroup grp = new ManagedCfgSecSARGroup { GroupName = "Central Group of " + name };
                 grp.AddRights(web, 1);
                 cfg.ManagedCfgSecSARGroups.Add(grp);
                 ManagedCfgSecServiceUser user = new ManagedCfgSecServiceUser
                 {
-                    UserName = "AgeingUser", Password = "OldPassword1", AccountStatus = eManagedUserAccountStatus.NEW_PASSWORD
+                    UserName = name, Password = "OldPassword1", AccountStatus = eManagedUserAccountStatus.NEW_PASSWORD
                 };
                 user.GroupGuids.Add(grp.GUID);
                 cfg.ManagedCfgSecServiceUsers.Add(user);
@@ -441,20 +484,23 @@ namespace SecurityManager.Tests
                 OpenThroughCentralAccess(w, f =>
                 {
                     if (f is Login3p2)
-                        return Login(f, "AgeingUser", "OldPassword1");
-                    if (f is ChangePasswordNamespace.ChangePassword)
+                        return Login(f, name, "OldPassword1");
+                    if (f is ChangePasswordNamespace.ChangePassword && !cancel)
                     {
                         ((ChangePasswordNamespace.ChangePassword)f).StrNewPassword = "NewPassword1";
                         return DialogResult.OK;
                     }
-                    return DialogResult.None;
+                    return cancel && !(f is UpgradeWiz) ? DialogResult.Cancel : DialogResult.None;
                 });
 
                 Assert.Contains(w.Dialogs, f => f is ChangePasswordNamespace.ChangePassword);
+                Assert.Null(System.Net.ServicePointManager.ServerCertificateValidationCallback);
+                Assert.Equal(cancel ? 0 : 5, w.Tree.Nodes[0].Nodes.Count);
+                if (cancel)
+                    return;
                 Assert.Equal("NewPassword1", w.View.LoggedInUser.Password);
-                Assert.Equal(5, w.Tree.Nodes[0].Nodes.Count);
                 w.Select("GROUPS");
-                Assert.Contains("Central Group", w.Names("m_lstGroupsGroup"));
+                Assert.Contains("Central Group of " + name, w.Names("m_lstGroupsGroup"));
             }
         }
 
