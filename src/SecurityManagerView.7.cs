@@ -342,7 +342,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                 // The reader decodes the incoming bytes as UTF-16 big-endian with a 36-character
                 // buffer and no byte-order-mark detection, so the bytes must already be in that
-                // encoding.
+                // encoding; the encoding's own mark, which the getter writes, is skipped.
                 StreamReader streamReader = new StreamReader(memStream, memEncoding, false, 36);
 
                 char[] guidChars = new char[37];
