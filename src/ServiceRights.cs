@@ -606,7 +606,6 @@ namespace Galdevia.JalvaNo.SecurityManager
                     m_ManagedCfgSecService.MidMarketServiceAccessSource = true;
                     break;
                 default:
-                    m_ManagedCfgSecService.ENMServiceAccessSource = false;
                     break;
             }
 
