@@ -151,14 +151,12 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
         /// </summary>
         public static AccessRequest InitialiseSecurity(AccessRequest req, Byte[] accessType)
         {
-            IPOAccessRequestManager iPOAccessRequestManager = new IPOAccessRequestManager();
-            return iPOAccessRequestManager.InitialiseSecurityInt(req, accessType);
+            return new IPOAccessRequestManager().InitialiseSecurityInt(req, accessType);
         }
 
         public static AccessRequest InitialiseConfiguration(AccessRequest req)
         {
-            IPOAccessRequestManager iPOAccessRequestManager = new IPOAccessRequestManager();
-            return iPOAccessRequestManager.InitialiseConfigurationInt(req);
+            return new IPOAccessRequestManager().InitialiseConfigurationInt(req);
         }
     }
 

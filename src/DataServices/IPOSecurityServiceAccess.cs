@@ -80,80 +80,80 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
         /// </summary>
         public override string GetLastError()
         {
-            string S = "";
+            string errorText = "";
             switch (m_LastError)
             {
                 case ((int)eMsgErr.ErrLastException):
                     // A stored exception text is preferred; a single space is returned instead of
                     // null so callers can display it directly.
-                    S = (m_LastException == null ? " " : m_LastException);
+                    errorText = (m_LastException == null ? " " : m_LastException);
                     break;
 
                 case ((int)eMsgErr.ErrAccessDenied):
-                    S = Properties.Resources.ERRACCESSDENIED;
+                    errorText = Properties.Resources.ERRACCESSDENIED;
                     break;
 
                 case ((int)eMsgErr.ErrInternalError):
-                    S = Properties.Resources.ERRINTERNALERROR;
+                    errorText = Properties.Resources.ERRINTERNALERROR;
                     break;
 
                 case ((int)eMsgErr.ErrBadMsgID):
-                    S = Properties.Resources.ERRBADCONFIGURATIONADMINMSGID;
+                    errorText = Properties.Resources.ERRBADCONFIGURATIONADMINMSGID;
                     break;
 
                 case ((int)eMsgErr.ErrBadType):
-                    S = Properties.Resources.ERRBADTYPE;
+                    errorText = Properties.Resources.ERRBADTYPE;
                     break;
 
                 case ((int)eMsgErr.ErrBadLength):
-                    S = Properties.Resources.ERRBADLENGTH;
+                    errorText = Properties.Resources.ERRBADLENGTH;
                     break;
 
                 case ((int)eMsgErr.ErrSessionTimeout):
-                    S = Properties.Resources.ERRSESSIONTIMEOUT;
+                    errorText = Properties.Resources.ERRSESSIONTIMEOUT;
                     break;
 
                 case ((int)eMsgErr.ErrDataLock):
-                    S = Properties.Resources.ERRDATALOCK;
+                    errorText = Properties.Resources.ERRDATALOCK;
                     break;
 
                 case ((int)eMsgErr.ErrDataUnlock):
-                    S = Properties.Resources.ERRDATAUNLOCK;
+                    errorText = Properties.Resources.ERRDATAUNLOCK;
                     break;
 
                 case ((int)eMsgErr.ErrDataStorageLocked):
-                    S = Properties.Resources.ERRDATASTORAGELOCKED;
+                    errorText = Properties.Resources.ERRDATASTORAGELOCKED;
                     break;
 
                 case ((int)eMsgErr.ErrBadDataFormat):
-                    S = Properties.Resources.ERRBADDATAFORMAT;
+                    errorText = Properties.Resources.ERRBADDATAFORMAT;
                     break;
 
                 case ((int)eMsgErr.ErrSystemBusy):
-                    S = Properties.Resources.ERRSYSTEMBUSY;
+                    errorText = Properties.Resources.ERRSYSTEMBUSY;
                     break;
 
                 case ((int)eMsgErr.ErrServiceUnavailable):
-                    S = Properties.Resources.ERRSERVICEUNAVAILABLE;
+                    errorText = Properties.Resources.ERRSERVICEUNAVAILABLE;
                     break;
 
                 case ((int)eMsgErr.ErrProtocolTimeout):
-                    S = Properties.Resources.ERRPROTOCOLTIMEOUT;
+                    errorText = Properties.Resources.ERRPROTOCOLTIMEOUT;
                     break;
 
                 case ((int)eMsgErr.ErrConfigUpdatePending):
-                    S = Properties.Resources.ERRCONFIGUPDATEPENDING;
+                    errorText = Properties.Resources.ERRCONFIGUPDATEPENDING;
                     break;
 
                 case ((int)eMsgErr.ErrPasswordUnacceptable):
-                    S = Properties.Resources.ERRPASSWORDUNACCEPTABLE;
+                    errorText = Properties.Resources.ERRPASSWORDUNACCEPTABLE;
                     break;
 
                 default:
-                    S = base.GetLastError();
+                    errorText = base.GetLastError();
                     break;
             }
-            return S;
+            return errorText;
         }
 
         #endregion
@@ -247,7 +247,7 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
                     // The single byte carries the requested rights as the access type of the
                     // request.
                     Byte[] bTypeOfAccess = new Byte[1];
-                    bTypeOfAccess[0] = (Byte)requiredRights;
+                    bTypeOfAccess[0] = requiredRights;
 
                     // this does the actual remote service access stuff.
                     AccessRequest pAccessRequest = IPOAccessRequestManager.InitialiseSecurity(serviceAccessHost.ServiceAccess.AccessRequest, bTypeOfAccess);

@@ -518,7 +518,7 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
 
                 // Construct command packet
                 ushort nHeader = MIN_PACKET_SIZE;
-                int retry = 0;
+                int packetIndex = 0;
                 int nBytesLeft =usLength;
             
                 int nLength;
@@ -545,9 +545,9 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
                         bComamndDataPacket[2]|=0x80;
                     if (nPacketSize != 0)
                     {
-                        System.Array.Copy(bComamndData, retry*this.GetMaxPacketSize(), bComamndDataPacket, nHeader, nPacketSize);
+                        System.Array.Copy(bComamndData, packetIndex*this.GetMaxPacketSize(), bComamndDataPacket, nHeader, nPacketSize);
                     }
-                    retry++;
+                    packetIndex++;
                     // Write Command
                     ar1 = this.m_Stream.BeginWrite(bComamndDataPacket, 0, bComamndDataPacket.Length, null, null);
                     ar1.AsyncWaitHandle.WaitOne(TIMEOUT, false);
@@ -635,12 +635,12 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
                         if (bRead[1] == (byte)eMsgType.MsgTypeError)
                         {
 
-                            byte[] lr = (byte [])responseData.ToArray(typeof(byte));
-                            this.m_LastError = (int)lr[0];
+                            byte[] errorData = (byte [])responseData.ToArray(typeof(byte));
+                            this.m_LastError = (int)errorData[0];
                             this.m_LastErrorData = null;
-                            if (lr.Length > 2)
+                            if (errorData.Length > 2)
                             {
-                                this.m_LastErrorData = (byte[])lr.Clone();
+                                this.m_LastErrorData = (byte[])errorData.Clone();
                             }
                             System.Diagnostics.Trace.WriteLine(this.GetLastError());
                             return success;
@@ -682,7 +682,7 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
         public static string NoErrorString
         {
             get {
-                return String.Format( Galdevia.JalvaNo.SecurityManager.Properties.Resources.ERROR_CODE, (IPOServiceAccess.eMsgErr)eMsgErr.NoError );
+                return String.Format( Galdevia.JalvaNo.SecurityManager.Properties.Resources.ERROR_CODE, eMsgErr.NoError );
             }
         }
         
@@ -740,8 +740,7 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
             if (key!= null)
             {
                 this.MAX_WAIT = System.Convert.ToInt32(key.GetValue("MAX_WAIT",MAX_WAIT));
-                string nn = string.Format("MAX_WAIT = {0:d}",this.MAX_WAIT);
-                Trace.WriteLine(nn);
+                Trace.WriteLine(string.Format("MAX_WAIT = {0:d}",this.MAX_WAIT));
                 key.Close();
             }
 

@@ -37,28 +37,28 @@ namespace Galdevia.JalvaNo.SecurityManager.DataServices
             // Zero grants nothing for any login type.
             if (rights == 0)
                 return false;
-            long flag = 0;
-            // A login type without a case leaves flag at 0 and is refused.
+            long grantedRights = 0;
+            // A login type without a case leaves grantedRights at 0 and is refused.
             switch (logintype)
             {                 
                 case SMALoginType.ConfigRead:
                     // Example: rights 0x301 pass ConfigRead (0x100 set) but fail SecurityWrite
                     // (0x2 clear).
-                    flag =  (long)WebServicesRights.WSConfigReadAll & rights;
+                    grantedRights =  (long)WebServicesRights.WSConfigReadAll & rights;
                     break;
                 case SMALoginType.ConfigWrite:
-                    flag = (long)WebServicesRights.WSConfigWriteAll & rights;
+                    grantedRights = (long)WebServicesRights.WSConfigWriteAll & rights;
                     break;
                 case SMALoginType.SecurityRead:
-                    flag = (long)WebServicesRights.WSSecurityReadAll & rights;
+                    grantedRights = (long)WebServicesRights.WSSecurityReadAll & rights;
                     break;
                 case SMALoginType.SecurityWrite:
-                    flag = (long)WebServicesRights.WSSecurityWriteAll & rights;
+                    grantedRights = (long)WebServicesRights.WSSecurityWriteAll & rights;
                     break;
                 
             }
             // Any set bit left after masking counts as granted.
-            return (flag == 0 ) ? false: true;
+            return (grantedRights == 0 ) ? false: true;
         }
         #endregion
     }
