@@ -70,7 +70,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                         // A complexity of 1 or less shows the low rules, Medium shows the medium
                         // rules, and anything higher shows the high rules. The min length fills
                         // the format placeholder.
-                        objChangePasswordForm.LabelPasswordRulesServiceUser.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexity <= 1 ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexity == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinAdminPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
+                        objChangePasswordForm.LabelPasswordRulesServiceUser.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexity <= (int)ManagedPwdComplexity.Low ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexity == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinAdminPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
                     }
                 }
                 else if (eType == ePasswordType.ServiceUser)
@@ -81,7 +81,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                         objChangePasswordForm.RequiredPasswordComplexity = (ManagedPwdComplexity)(reqdComplexityLength % 100);
                         SecurityValidation.MinUserPasswordLength = (int)reqdComplexityLength / 100;
                         objChangePasswordForm.LabelPasswordRulesServiceUser.Visible = true;
-                        objChangePasswordForm.LabelPasswordRulesServiceUser.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexity <= 1 ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexity == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinUserPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
+                        objChangePasswordForm.LabelPasswordRulesServiceUser.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexity <= (int)ManagedPwdComplexity.Low ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexity == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinUserPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
                     }
                 }
                 else
@@ -131,7 +131,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             objChangePasswordForm.IsVisibleOldPasswordFieldSecurityAdministrator = false;
                             objChangePasswordForm.OldPasswordFieldTextSecurityAdministrator = objChangePasswordForm.StrPasswordSecAdmin;
                             objChangePasswordForm.LabelPasswordRulesSecAdmin.Visible = true;
-                            objChangePasswordForm.LabelPasswordRulesSecAdmin.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexitySecAdmin <= 1 ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexitySecAdmin == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinAdminPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
+                            objChangePasswordForm.LabelPasswordRulesSecAdmin.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexitySecAdmin <= (int)ManagedPwdComplexity.Low ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexitySecAdmin == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinAdminPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
                         }
                     }
                     else if (CurrentWISystem.Version9p1AndHigher == true && CurrentWISystem.UserName == "security"
@@ -168,7 +168,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             objChangePasswordForm.IsVisibleOldPasswordFieldSecurityAdministrator = false;
                             objChangePasswordForm.OldPasswordFieldTextSecurityAdministrator = objChangePasswordForm.StrPasswordSecAdmin;
                             objChangePasswordForm.LabelPasswordRulesSecAdmin.Visible = true;
-                            objChangePasswordForm.LabelPasswordRulesSecAdmin.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexitySecAdmin <= 1 ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexitySecAdmin == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinUserPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
+                            objChangePasswordForm.LabelPasswordRulesSecAdmin.Text = string.Format((int)objChangePasswordForm.RequiredPasswordComplexitySecAdmin <= (int)ManagedPwdComplexity.Low ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexitySecAdmin == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, SecurityValidation.MinUserPasswordLength) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
                         }
                     }
 
@@ -232,7 +232,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                                 // The length is cast to UInt16, so the packed payload must stay
                                 // under 65536 bytes for the length field to match the data.
-                                bFlag = objIPOSecurityServiceAccess.SwitchCommand(7, (UInt16)(abDataToBePassed.Length), ref abDataToBePassed, out bRetMessage);
+                                bFlag = objIPOSecurityServiceAccess.SwitchCommand(IPOServiceAccess.eSecurityAdminMsgID.ChangePassword, (UInt16)(abDataToBePassed.Length), ref abDataToBePassed, out bRetMessage);
 
                                 if (bFlag == false)
                                 {
@@ -298,7 +298,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                                 objSecurityPasswordType.Pack(out abDataToBePassed);
 
-                                bFlag = objIPOSecurityServiceAccess.SwitchCommand(7, (UInt16)(abDataToBePassed.Length), ref abDataToBePassed, out bRetMessage);
+                                bFlag = objIPOSecurityServiceAccess.SwitchCommand(IPOServiceAccess.eSecurityAdminMsgID.ChangePassword, (UInt16)(abDataToBePassed.Length), ref abDataToBePassed, out bRetMessage);
 
                                 if (bFlag == false)
                                 {
@@ -361,7 +361,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                         objSecurityPasswordTypeReq.Pack(out abDataToBePassed);
 
-                        bFlag = objIPOSecurityServiceAccessReq.SwitchCommand(7, (UInt16)(abDataToBePassed.Length), ref abDataToBePassed, out bRetMessage);
+                        bFlag = objIPOSecurityServiceAccessReq.SwitchCommand(IPOServiceAccess.eSecurityAdminMsgID.ChangePassword, (UInt16)(abDataToBePassed.Length), ref abDataToBePassed, out bRetMessage);
 
                         if (bFlag == false)
                         {

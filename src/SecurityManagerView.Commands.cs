@@ -392,7 +392,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 else
                     SecurityValidation.MinUserPasswordLength = minPwdLen;
                 objChangePasswordForm.LabelPasswordRulesServiceUser.Visible = true;
-                objChangePasswordForm.LabelPasswordRulesServiceUser.Text = string.Format(minPwdComplexity <= 1 ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexity == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, minPwdLen) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
+                objChangePasswordForm.LabelPasswordRulesServiceUser.Text = string.Format(minPwdComplexity <= (int)ManagedPwdComplexity.Low ? Resources.PASSWORD_RULES_COMPLEXITY_LOW : objChangePasswordForm.RequiredPasswordComplexity == ManagedPwdComplexity.Medium ? Resources.PASSWORD_RULES_COMPLEXITY_MEDIUM : Resources.PASSWORD_RULES_COMPLEXITY_HIGH, minPwdLen) + "\n" + Resources.PASSWORD_RULES_NO_DEFAULT_PASSWORD;
 
                 if (objChangePasswordForm.ShowDialog() != DialogResult.OK)
                     return false;

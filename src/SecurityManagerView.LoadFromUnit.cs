@@ -114,7 +114,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                     // iRet 1 means the login was accepted. 0, -1 and -3 each have their own
                     // message. Any other value shows nothing and the method returns false.
-                    if (loginResult.iRet == 1)
+                    if (loginResult.iRet == (int)SMAServicesLoginStatus.Succeeded)
                     {
                         // An ageing account must change its password before the settings are read.
                         // The restricted, aged, disabled, expired, invalid-login and spares states
@@ -233,7 +233,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                             procedureSuccessStatus = true;
                         }
-                        else if (loginResult.iErrCode == 401)
+                        else if (loginResult.iErrCode == (int)HttpStatusCode.Unauthorized)
                         {
                             string hostname = " - " + m_CurrentWISystem.Name;
                             MessageBox.Show(Properties.Resources.SMA_SEC_FETCH_ERR, Properties.Resources.ERRORSTR + hostname, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -244,7 +244,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             Trace.Write("Login succeeded but failed to load the security data through SMA!");
                         }
                     }
-                    else if (loginResult.iRet == 0)
+                    else if (loginResult.iRet == (int)SMAServicesLoginStatus.Failed)
                     {
                         MessageBox.Show(String.Format(Properties.Resources.SMA_LOGIN_FAILURE_MSG, loginResult.iErrCode, loginResult.ErrString), Properties.Resources.LOGIN_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
@@ -261,7 +261,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 {
                     IPOSecurityServiceAccess ipoServiceAccess = null;
 
-                    DialogResult result1;
+                    DialogResult userResult;
                     // A separate object built from m_CurrentWISystem before the loop. Error
                     // captions, the remembered user and the unit description take names from it,
                     // while new credentials are written to m_CurrentWISystem.
@@ -270,11 +270,11 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                     // Give the user three attempts to get something that can support password changing. i.e. logging in (IPO 3.0 or IPO 2.1 with service pack)
                     MemoryStream ms1 = null;
-                    // Each pass logs in again. The loop repeats only while result1 is Retry.
+                    // Each pass logs in again. The loop repeats only while userResult is Retry.
                     do
                     {
-                        Byte success = (Byte)1;
-                        ServiceAccessHost loginResult = IPOSecurityServiceAccess.Login(m_CurrentWISystem, m_appData.SecureCommunications, success);
+                        Byte bRights = (Byte)1;
+                        ServiceAccessHost loginResult = IPOSecurityServiceAccess.Login(m_CurrentWISystem, m_appData.SecureCommunications, bRights);
 
                         ipoServiceAccess = loginResult.ServiceAccess as IPOSecurityServiceAccess;
 
@@ -293,14 +293,14 @@ namespace Galdevia.JalvaNo.SecurityManager
                             }
                         }
 
-                        result1 = DialogResult.None;
+                        userResult = DialogResult.None;
 
                         // The answer to this prompt stands only if none of the branches below
-                        // assigns result1 again.
+                        // assigns userResult again.
                         if (loginResult.iRet == -1 && loginResult.CertificateError != null && loginResult.CertificateError.Length > 0)
                         {
                             string msg = string.Format(Properties.Resources.CERTIFICATE_ERROR, loginResult.CertificateError);
-                            result1 = MessageBox.Show(msg, Properties.Resources.ERRORSTR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+                            userResult = MessageBox.Show(msg, Properties.Resources.ERRORSTR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                         }
                         // An iUnsecureCancel of -3 ends the load silently with no message.
                         if (loginResult.iUnsecureCancel == -3)
@@ -309,13 +309,13 @@ namespace Galdevia.JalvaNo.SecurityManager
                         }
                         else if (loginResult.iRet == -2)    //socket exception
                         {
-                            result1 = MessageBox.Show(Properties.Resources.SOCKET_EXCEPTION_ERROR, Properties.Resources.ERRORSTR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+                            userResult = MessageBox.Show(Properties.Resources.SOCKET_EXCEPTION_ERROR, Properties.Resources.ERRORSTR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                         }
                         else if (ipoServiceAccess == null)
                         {
-                            result1 = MessageBox.Show(Properties.Resources.FAILED_TO_LOGIN_TO_IP_OFFICE, Properties.Resources.LOGIN_ERROR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+                            userResult = MessageBox.Show(Properties.Resources.FAILED_TO_LOGIN_TO_IP_OFFICE, Properties.Resources.LOGIN_ERROR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                         }
-                        else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode == -1 && ipoServiceAccess.Result.Cause == eCause.PasswordAging)
+                        else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode == (int)IPOSecurityServiceAccess.eMsgErr.NoError && ipoServiceAccess.Result.Cause == eCause.PasswordAging)
                         {
                             int value = 0;
                             string parameter = "";
@@ -344,12 +344,12 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 parameter = Properties.Resources.MINUTES;
                             }
 
-                            result1 = MessageBox.Show(String.Format(Properties.Resources.PASSWORD_EXPIRY_WARNING, value, parameter), Properties.Resources.SECURITY, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                            userResult = MessageBox.Show(String.Format(Properties.Resources.PASSWORD_EXPIRY_WARNING, value, parameter), Properties.Resources.SECURITY, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
                             // Only Yes changes the password. No, or a failed change, leaves
-                            // result1 as neither Retry nor Cancel, so the data is loaded through
+                            // userResult as neither Retry nor Cancel, so the data is loaded through
                             // the session already open.
-                            if (result1 == DialogResult.Yes)
+                            if (userResult == DialogResult.Yes)
                             {
                                 String sMsg = "";
                                 // The security administrator type is used only on 9.1 or later,
@@ -360,8 +360,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                                     (m_CurrentWISystem.Version9p1AndHigher && m_CurrentWISystem.UserName == CfgSecurity.GlobalSecurity.AdminName) ? ePasswordType.SecurityAdministrator : ePasswordType.ServiceUser,
                                     m_appData.SecureCommunications, ref sMsg, 1))
                                 {
-                                    success = (Byte)1;
-                                    ServiceAccessHost loginResult1 = IPOSecurityServiceAccess.Login(m_CurrentWISystem, m_appData.SecureCommunications, success);
+                                    bRights = (Byte)1;
+                                    ServiceAccessHost loginResult1 = IPOSecurityServiceAccess.Login(m_CurrentWISystem, m_appData.SecureCommunications, bRights);
 
                                     ipoServiceAccess = loginResult1.ServiceAccess as IPOSecurityServiceAccess;
 
@@ -384,17 +384,17 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 }
                             }
                         }
-                        else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode == -1 && ipoServiceAccess.Result.Cause == eCause.AccountAging)
+                        else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode == (int)IPOSecurityServiceAccess.eMsgErr.NoError && ipoServiceAccess.Result.Cause == eCause.AccountAging)
                         {
                             // Account and certificate ageing only warn. OK falls through to the
                             // normal load.
                             int dayvalue = (int)ipoServiceAccess.Result.Data / 86400;
-                            result1 = MessageBox.Show(String.Format(Properties.Resources.ACCOUNT_EXPIRY_WARNING, dayvalue), Properties.Resources.SECURITY, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            userResult = MessageBox.Show(String.Format(Properties.Resources.ACCOUNT_EXPIRY_WARNING, dayvalue), Properties.Resources.SECURITY, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if (m_appData.SecureCommunications && ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode == -1 && ipoServiceAccess.Result.Cause == eCause.CertificateAging)
+                        else if (m_appData.SecureCommunications && ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode == (int)IPOSecurityServiceAccess.eMsgErr.NoError && ipoServiceAccess.Result.Cause == eCause.CertificateAging)
                         {
                             int dayvalue = (int)ipoServiceAccess.Result.Data / 86400;
-                            result1 = MessageBox.Show(String.Format(Properties.Resources.CERTIFICATE_EXPIRY_WARNING, dayvalue), Properties.Resources.SECURITY, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            userResult = MessageBox.Show(String.Format(Properties.Resources.CERTIFICATE_EXPIRY_WARNING, dayvalue), Properties.Resources.SECURITY, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Cause == eCause.PasswordChange)
                         {
@@ -424,7 +424,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                     DialogResult result = MessageBox.Show(sErrMsg, Properties.Resources.ERRORSTR + " - " + currentSystem.Name, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                                     if (result == DialogResult.Retry)
                                     {
-                                        result1 = DialogResult.Retry;
+                                        userResult = DialogResult.Retry;
                                         count++;
                                         // This continue restarts the inner password loop, not the
                                         // login loop.
@@ -432,18 +432,18 @@ namespace Galdevia.JalvaNo.SecurityManager
                                     }
                                     else
                                     {
-                                        result1 = DialogResult.Cancel;
+                                        userResult = DialogResult.Cancel;
                                         return false;
                                     }
                                 }
                                 else
                                 {
-                                    result1 = DialogResult.Retry;
+                                    userResult = DialogResult.Retry;
                                     m_appData.LastLoggedinUser = currentSystem.UserName;
                                     break;
                                 }
                             }
-                            // In a do-while, continue jumps to the condition, so result1 must
+                            // In a do-while, continue jumps to the condition, so userResult must
                             // already be Retry here. The login dialog below is skipped, and the
                             // next pass logs in with whatever m_CurrentWISystem holds after the
                             // change.
@@ -456,31 +456,31 @@ namespace Galdevia.JalvaNo.SecurityManager
                             // are. Any other answer logs in again without asking for credentials.
                             if (WindowsControlLibrary.SingleButtonMessageBox.ShowBox(Properties.Resources.SAP_CAUSE_PWD_IN_PROGRESS, Properties.Resources.SECURITY + " - " + m_CurrentWISystem.Name, 3) == "1")
                             {
-                                result1 = DialogResult.Cancel;
+                                userResult = DialogResult.Cancel;
                                 return procedureSuccessStatus;
                             }
                             else
                             {
-                                result1 = DialogResult.Retry;
+                                userResult = DialogResult.Retry;
                                 continue;
                             }
                         }
-                        else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode != -1)
+                        else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Succeeded && ipoServiceAccess.LastErrorCode != (int)IPOSecurityServiceAccess.eMsgErr.NoError)
                         {
-                            result1 = MessageBox.Show(string.Format(Properties.Resources.SERVICE_COMMAND_FAILED, ipoServiceAccess.GetLastError()), Properties.Resources.LOGIN_ERROR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+                            userResult = MessageBox.Show(string.Format(Properties.Resources.SERVICE_COMMAND_FAILED, ipoServiceAccess.GetLastError()), Properties.Resources.LOGIN_ERROR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                         }
                         else if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Failed)
                         {
-                            result1 = MessageBox.Show(String.Format(Properties.Resources.FAILED_TO_LOGIN_TO_IP_OFFICE_CAUSE, ipoServiceAccess.Result.CauseDescription), Properties.Resources.LOGIN_ERROR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+                            userResult = MessageBox.Show(String.Format(Properties.Resources.FAILED_TO_LOGIN_TO_IP_OFFICE_CAUSE, ipoServiceAccess.Result.CauseDescription), Properties.Resources.LOGIN_ERROR, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                         }
 
                         // Cancel gives up and Retry asks for new credentials. Every other value
                         // (None, OK, Yes, No) goes on to read the settings.
-                        if (result1 == DialogResult.Cancel)
+                        if (userResult == DialogResult.Cancel)
                         {
                             return procedureSuccessStatus;
                         }
-                        else if (result1 == DialogResult.Retry)
+                        else if (userResult == DialogResult.Retry)
                         {
                             Login3p2 login = new Login3p2();
                             login.IsSecurityLogin = true;
@@ -525,7 +525,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 }
                             }
                         }
-                    } while (result1 == DialogResult.Retry);
+                    } while (userResult == DialogResult.Retry);
 
                     // Success here needs the access object, its Result and the loaded stream.
                     if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ms1 != null)
@@ -574,10 +574,10 @@ namespace Galdevia.JalvaNo.SecurityManager
                     }
                 }
             }
-            catch (Exception xep)
+            catch (Exception ex)
             {
                 Trace.Write("Failed to load the security settings");
-                Trace.Write(xep.Message);
+                Trace.Write(ex.Message);
             }
             finally
             {

@@ -104,10 +104,10 @@ namespace Galdevia.JalvaNo.SecurityManager
                     bool bFinished = false;
                     do
                     {
-                        // The journal byte passed to Login is 4 here for the erase path and 1 in
+                        // The rights byte passed to Login is 4 here for the erase path and 1 in
                         // LoadSecurityConfiguration; keep each value with its own flow.
-                        byte journal = 4;
-                        ServiceAccessHost host = IPOSecurityServiceAccess.Login(system, _appData.SecureCommunications, journal);
+                        byte bRights = 4;
+                        ServiceAccessHost host = IPOSecurityServiceAccess.Login(system, _appData.SecureCommunications, bRights);
                         IPOSecurityServiceAccess iposervice = host.ServiceAccess as IPOSecurityServiceAccess;
                         string szError = "";
                         // An iRet of -2 from Login means a socket error. The login result is not
@@ -246,20 +246,20 @@ namespace Galdevia.JalvaNo.SecurityManager
             // The title suffix is built once from the system passed in, so it does not change when
             // the user re-enters credentials.
             string titleSystemInfo = " - " + currentSystem.Name;
-            string type = string.Empty;
+            string modePrefix = string.Empty;
             switch (currentSystem.SystemMode)
             {
                 case WISystems.IPOMode.Primary:
-                    type = Properties.Resources.SYSTEM_PRIMARY + " - ";
+                    modePrefix = Properties.Resources.SYSTEM_PRIMARY + " - ";
                     break;
                 case WISystems.IPOMode.Secondary:
-                    type = Properties.Resources.SYSTEM_SECONDARY + " - ";
+                    modePrefix = Properties.Resources.SYSTEM_SECONDARY + " - ";
                     break;
                 case WISystems.IPOMode.Expansion:
-                    type = Properties.Resources.SYSTEM_EXPANSION + " - ";
+                    modePrefix = Properties.Resources.SYSTEM_EXPANSION + " - ";
                     break;
             } // switch
-            titleSystemInfo = titleSystemInfo + " (" + type + currentSystem.Type + ")";
+            titleSystemInfo = titleSystemInfo + " (" + modePrefix + currentSystem.Type + ")";
             try
             {
                 IPOSecurityServiceAccess iposervice = null;
@@ -271,8 +271,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                 DialogResult userResult = DialogResult.None;
                 do
                 {
-                    byte journal = 1;
-                    ServiceAccessHost host = IPOSecurityServiceAccess.Login(currentSystem, _appData.SecureCommunications, journal);
+                    byte bRights = 1;
+                    ServiceAccessHost host = IPOSecurityServiceAccess.Login(currentSystem, _appData.SecureCommunications, bRights);
                     iposervice = host.ServiceAccess as IPOSecurityServiceAccess;
                     if (iposervice == null || (iposervice != null && iposervice.Result != null &&
                         iposervice.Result.Status == eStatus.Failed))
@@ -305,9 +305,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                         userResult = MessageBox.Show(LocalisedString.GetString("FAILED_TO_LOGIN_TO_IP_OFFICE"), Properties.Resources.LOGIN_ERROR + titleSystemInfo,
                                     MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                     else if (iposervice != null && iposervice.Result != null && iposervice.Result.Status == eStatus.Succeeded &&
-                        iposervice.LastErrorCode == -1 && iposervice.Result.Cause == eCause.PasswordAging)
+                        iposervice.LastErrorCode == (int)IPOSecurityServiceAccess.eMsgErr.NoError && iposervice.Result.Cause == eCause.PasswordAging)
                     {
-                        int ti = 0;
+                        int timeLeft = 0;
                         string msg = "";
                         // Result.Data holds the remaining time in seconds. Example: 90061 gives
                         // day 1, hr 1, min 1, and only the largest non-zero unit is shown, so the
@@ -315,10 +315,10 @@ namespace Galdevia.JalvaNo.SecurityManager
                         int day = (int)iposervice.Result.Data / (24 * 3600);
                         int hr = (int)(iposervice.Result.Data % (24 * 3600)) / 3600;
                         int min = (int)(iposervice.Result.Data % 3600) / 60;
-                        if (day != 0) { ti = day; msg = Properties.Resources.DAYS; }
-                        else if (hr != 0) { ti = hr; msg = Properties.Resources.HOURS; }
-                        else { ti = min; msg = Properties.Resources.MINUTES; }
-                        userResult = MessageBox.Show(string.Format(Properties.Resources.PASSWORD_EXPIRY_WARNING, ti, msg),
+                        if (day != 0) { timeLeft = day; msg = Properties.Resources.DAYS; }
+                        else if (hr != 0) { timeLeft = hr; msg = Properties.Resources.HOURS; }
+                        else { timeLeft = min; msg = Properties.Resources.MINUTES; }
+                        userResult = MessageBox.Show(string.Format(Properties.Resources.PASSWORD_EXPIRY_WARNING, timeLeft, msg),
                             Properties.Resources.SECURITY + titleSystemInfo, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                         if (userResult == DialogResult.Yes)
                         {
@@ -329,8 +329,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                             if (ChangeServiceUserPassword(currentSystem, (currentSystem.Version9p1AndHigher && currentSystem.UserName == "security") ? ePasswordType.SecurityAdministrator : ePasswordType.ServiceUser, _appData.SecureCommunications, ref errorString, 1))
                             {
                                 //login with the new password
-                                journal = 1;
-                                host = IPOSecurityServiceAccess.Login(currentSystem, _appData.SecureCommunications, journal);
+                                bRights = 1;
+                                host = IPOSecurityServiceAccess.Login(currentSystem, _appData.SecureCommunications, bRights);
                                 iposervice = host.ServiceAccess as IPOSecurityServiceAccess;
                                 if (iposervice == null || (iposervice != null && iposervice.Result != null &&
                                     iposervice.Result.Status == eStatus.Failed))
@@ -355,13 +355,13 @@ namespace Galdevia.JalvaNo.SecurityManager
                         }
                     }
                     else if (iposervice != null && iposervice.Result != null && iposervice.Result.Status == eStatus.Succeeded &&
-                        iposervice.LastErrorCode == -1 && iposervice.Result.Cause == eCause.AccountAging)
+                        iposervice.LastErrorCode == (int)IPOSecurityServiceAccess.eMsgErr.NoError && iposervice.Result.Cause == eCause.AccountAging)
                     {
                         MessageBox.Show(string.Format(Properties.Resources.ACCOUNT_EXPIRY_WARNING, (int)iposervice.Result.Data / (24 * 3600)),
                             Properties.Resources.SECURITY + titleSystemInfo, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                     else if (_appData.SecureCommunications && iposervice != null && iposervice.Result != null && iposervice.Result.Status == eStatus.Succeeded &&
-                        iposervice.LastErrorCode == -1 && iposervice.Result.Cause == eCause.CertificateAging)
+                        iposervice.LastErrorCode == (int)IPOSecurityServiceAccess.eMsgErr.NoError && iposervice.Result.Cause == eCause.CertificateAging)
                     {
                         // The certificate aging warning is only shown when secure communications
                         // are on.
@@ -405,7 +405,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                             continue;
                         }
                         if (iposervice != null && iposervice.Result != null && iposervice.Result.Status == eStatus.Succeeded &&
-                            iposervice.LastErrorCode != -1)
+                            iposervice.LastErrorCode != (int)IPOSecurityServiceAccess.eMsgErr.NoError)
                         {
                             // A login can succeed while the service command still reports an error
                             // code. That case is offered as a retry too.

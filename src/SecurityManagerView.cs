@@ -208,8 +208,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         public static bool sIsValidSecurityLogin(WISystems wi, bool bSecure, bool isSameSession = false)
         {
             bool bRet = false;
-            // One login attempt only; this value is passed to both direct login calls.
-            byte cRetries = 1;
+            // Rights requested at login; this value is passed to both direct login calls.
+            byte bRights = 1;
             try
             {
                 // Central access is used only when the application enables it and the system
@@ -243,7 +243,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                     else
                     {
                         IPOSecurityServiceAccess serviceAccess = null;
-                        ServiceAccessHost host = IPOSecurityServiceAccess.Login(wi, bSecure, cRetries);
+                        ServiceAccessHost host = IPOSecurityServiceAccess.Login(wi, bSecure, bRights);
                         serviceAccess = host.ServiceAccess as IPOSecurityServiceAccess;
                         // All three checks are needed because the host may carry a different
                         // access type, or no result at all, when the login fails.
@@ -257,7 +257,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 else
                 {
                     IPOSecurityServiceAccess serviceAccess = null;
-                    ServiceAccessHost host = IPOSecurityServiceAccess.Login(wi, bSecure, cRetries);
+                    ServiceAccessHost host = IPOSecurityServiceAccess.Login(wi, bSecure, bRights);
                     serviceAccess = host.ServiceAccess as IPOSecurityServiceAccess;
                     if ((serviceAccess != null) && (serviceAccess.Result != null) && (serviceAccess.Result.Status == eStatus.Succeeded))
                     {
@@ -396,9 +396,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                 UpdateTreeImages();
 
                 //Clone the security management X Objects to create an X Object reference used for revertion of inforamtion took place on the page during an edit.
-                MemoryStream m = new MemoryStream();
-                m_ManagedCfgSecurityPersist.SaveConfigStream(m);
-                m_ManagedCfgSecurity.OpenConfigStream(m);
+                MemoryStream ms = new MemoryStream();
+                m_ManagedCfgSecurityPersist.SaveConfigStream(ms);
+                m_ManagedCfgSecurity.OpenConfigStream(ms);
                 
                 // Validation must point at the working copy, not the persisted one, so that it
                 // checks the values being edited.
@@ -503,15 +503,15 @@ namespace Galdevia.JalvaNo.SecurityManager
         // Moves to the previous user
         private void MovePreviousUserHandler(object sender)
         {
-            System.Windows.Forms.ListView.SelectedIndexCollection c = m_lstUsersGroup.SelectedIndices;
+            System.Windows.Forms.ListView.SelectedIndexCollection selectedIndices = m_lstUsersGroup.SelectedIndices;
             // With no user selected, both navigation directions are disabled and nothing moves.
-            if (c.Count == 0)
+            if (selectedIndices.Count == 0)
             {
                 m_userDetails.CanMoveNext = false;
                 m_userDetails.CanMovePrevious = false;
                 return;
             }
-            int nIndex = c[0];
+            int nIndex = selectedIndices[0];
             // At the first item there is nothing before it, so the selection stays where it is.
             if (nIndex > 0)
             {
@@ -523,14 +523,14 @@ namespace Galdevia.JalvaNo.SecurityManager
         // Moves to the next user
         private void MoveNextUserHandler(object sender)
         {
-            System.Windows.Forms.ListView.SelectedIndexCollection c = m_lstUsersGroup.SelectedIndices;
-            if (c.Count == 0)
+            System.Windows.Forms.ListView.SelectedIndexCollection selectedIndices = m_lstUsersGroup.SelectedIndices;
+            if (selectedIndices.Count == 0)
             {
                 m_userDetails.CanMoveNext = false;
                 m_userDetails.CanMovePrevious = false;
                 return;
             }
-            int nIndex = c[0];
+            int nIndex = selectedIndices[0];
             if (nIndex < m_lstUsersGroup.Items.Count - 1 && nIndex >= 0)
             {
                 m_lstUsersGroup.Items[nIndex].Selected = false;
@@ -541,15 +541,15 @@ namespace Galdevia.JalvaNo.SecurityManager
         // Moves to the previous group
         private void MovePreviousGroupHandler(object sender)
         {
-            System.Windows.Forms.ListView.SelectedIndexCollection c = m_lstGroupsGroup.SelectedIndices;
+            System.Windows.Forms.ListView.SelectedIndexCollection selectedIndices = m_lstGroupsGroup.SelectedIndices;
             // With no group selected, both navigation directions are disabled and nothing moves.
-            if (c.Count == 0)
+            if (selectedIndices.Count == 0)
             {
                 m_groupDetails.CanMoveNext = false;
                 m_groupDetails.CanMovePrevious = false;
                 return;
             }
-            int nIndex = c[0];
+            int nIndex = selectedIndices[0];
             if (nIndex > 0)
             {
                 m_lstGroupsGroup.Items[nIndex].Selected = false;
@@ -560,14 +560,14 @@ namespace Galdevia.JalvaNo.SecurityManager
         // Moves to the next group
         private void MoveNextGroupHandler(object sender)
         {
-            System.Windows.Forms.ListView.SelectedIndexCollection c = m_lstGroupsGroup.SelectedIndices;
-            if (c.Count == 0)
+            System.Windows.Forms.ListView.SelectedIndexCollection selectedIndices = m_lstGroupsGroup.SelectedIndices;
+            if (selectedIndices.Count == 0)
             {
                 m_groupDetails.CanMoveNext = false;
                 m_groupDetails.CanMovePrevious = false;
                 return;
             }
-            int nIndex = c[0];
+            int nIndex = selectedIndices[0];
             if (nIndex < m_lstGroupsGroup.Items.Count - 1 && nIndex >= 0)
             {
                 m_lstGroupsGroup.Items[nIndex].Selected = false;
@@ -597,7 +597,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 // version 3 and above counts as one.
                 return m_ManagedCfgSecurity == null ? false :
                     m_ManagedCfgSecurity.GlobalSecurity == null ? false :
-                    ((CManagedSecurityRecord)(m_ManagedCfgSecurity.GlobalSecurity)).Version < 3 ? false : true;
+                    m_ManagedCfgSecurity.GlobalSecurity.Version < (int)ManagedSecSettingsVersion.Version3 ? false : true;
             }
         }
 
@@ -606,7 +606,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             // Version 8 of the security record is the threshold here.
             return m_ManagedCfgSecurity == null ? false :
                     m_ManagedCfgSecurity.GlobalSecurity == null ? false :
-                    ((CManagedSecurityRecord)(m_ManagedCfgSecurity.GlobalSecurity)).Version < 8 ? false : true;
+                    m_ManagedCfgSecurity.GlobalSecurity.Version < (int)ManagedSecSettingsVersion.Version8 ? false : true;
         }
 
         public bool IsVersion9p1AndHigher()
@@ -614,7 +614,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             // Despite the name, this checks for record version 11 or higher.
             return m_ManagedCfgSecurity == null ? false :
                     m_ManagedCfgSecurity.GlobalSecurity == null ? false :
-                    ((CManagedSecurityRecord)(m_ManagedCfgSecurity.GlobalSecurity)).Version < 11 ? false : true;
+                    m_ManagedCfgSecurity.GlobalSecurity.Version < (int)ManagedSecSettingsVersion.Version11 ? false : true;
         }
 
         public bool IsVersion11AndHigher()
@@ -622,7 +622,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             // Despite the name, this checks for record version 17 or higher.
             return m_ManagedCfgSecurity == null ? false :
                     m_ManagedCfgSecurity.GlobalSecurity == null ? false :
-                    ((CManagedSecurityRecord)(m_ManagedCfgSecurity.GlobalSecurity)).Version < 17 ? false : true;
+                    m_ManagedCfgSecurity.GlobalSecurity.Version < (int)ManagedSecSettingsVersion.Version17 ? false : true;
         }
 
         // A collection of IPOSecurityServices
