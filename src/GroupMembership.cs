@@ -181,7 +181,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                         else if (bExternalAccessEnabled && !bTabExternalEnabled)
                         {
                             // Turn on
-                            if ((int)secVersion >= 0x0A)
+                            if (secVersion >= ManagedSecSettingsVersion.Version10)
                                 m_TabPage.TabPages.Add(tabPageExternal);
                         }
 
@@ -195,24 +195,24 @@ namespace Galdevia.JalvaNo.SecurityManager
                         else if (bSNMPEnabled && !bTabSNMPEnabled)
                         {
                             // Turn on
-                            if ((int)secVersion >= 0x11)
+                            if (secVersion >= ManagedSecSettingsVersion.Version17)
                                 m_TabPage.TabPages.Add(tabPageSNMP);
                         }
 
                         // Linux
                         bool bTabLinuxEnabled = m_TabPage.TabPages.Contains(tpLinux);
                         // The Linux tab does not follow a service in the list. It needs
-                        // m_securityVersion of at least 0x11 and a logged-in user whose Type
+                        // m_securityVersion of at least Version17 and a logged-in user whose Type
                         // equals the literal below. With no logged-in user, a present tab is kept
                         // if the version allows it, and a missing one is not added.
                         if (bTabLinuxEnabled)
                         {
-                            if ((int)m_securityVersion < 0x11 || (SecurityManagerView.Instance.LoggedInUser != null && SecurityManagerView.Instance.LoggedInUser.Type != "IP 500 V3"))
+                            if (m_securityVersion < ManagedSecSettingsVersion.Version17 || (SecurityManagerView.Instance.LoggedInUser != null && SecurityManagerView.Instance.LoggedInUser.Type != "IP 500 V3"))
                                 m_TabPage.TabPages.Remove(tpLinux);
                         }
                         else
                         {
-                            if ((int)m_securityVersion >= 0x11 && SecurityManagerView.Instance.LoggedInUser != null && SecurityManagerView.Instance.LoggedInUser.Type == "IP 500 V3")
+                            if (m_securityVersion >= ManagedSecSettingsVersion.Version17 && SecurityManagerView.Instance.LoggedInUser != null && SecurityManagerView.Instance.LoggedInUser.Type == "IP 500 V3")
                                 m_TabPage.TabPages.Add(tpLinux);
                         }
                         // This runs last, after the tab set is settled, and rebuilds the rights
@@ -1087,7 +1087,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// Only the first item whose ID equals the right is touched. With no matching item, nothing
         /// changes.
         /// </summary>
-        private void SetIPOSecurityRights(ManagedCfgSecService.ConfigurationServiceAccessRights rights, bool bFlag)
+        private void SetIPOSecurityRights(ManagedCfgSecService.ConfigurationServiceAccessRights rights, bool bChecked)
 		{
 			foreach ( ListViewItem item in m_lstConfigurationGroups.Items )
 			{
@@ -1095,7 +1095,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
 				if ( detail != null && detail.ID == (uint)rights )
 				{
-					if ( bFlag )
+					if ( bChecked )
 					{
 						item.Checked = true;
 						break;
@@ -1232,27 +1232,27 @@ namespace Galdevia.JalvaNo.SecurityManager
 				}
 
 				// SSI
-				ListViewItem rd = null;
-				ListViewItem bb = null;
+				ListViewItem readFileItem = null;
+				ListViewItem viewBStatusItem = null;
 				foreach (ListViewItem item in this.m_lstSystemStatusRights.Items)
 				{
 					if ( item != null )
 					{
 						ServiceAccessDetails detail = item.Tag as ServiceAccessDetails;
 						if ( detail.ID == (uint)ManagedCfgSecService.ConfigurationServiceAccessRights.ReadFile )
-							rd = item;
+							readFileItem = item;
 						else if ( detail.ID == (uint)ManagedCfgSecService.ConfigurationServiceAccessRights.ViewAStatus )
 							readrights = item;
 						else if ( detail.ID == (uint)ManagedCfgSecService.ConfigurationServiceAccessRights.ViewBStatus )
-							bb = item;
+							viewBStatusItem = item;
 					}
 				}
 
 				// A checked ViewAStatus or ViewBStatus forces the status list's ReadFile item on.
-				if ( ( readrights != null && readrights.Checked == true ) || ( bb!=null && bb.Checked == true ))
+				if ( ( readrights != null && readrights.Checked == true ) || ( viewBStatusItem!=null && viewBStatusItem.Checked == true ))
 				{
-					if ( rd != null )
-						rd.Checked = true;
+					if ( readFileItem != null )
+						readFileItem.Checked = true;
 				}
 
 			
@@ -1763,7 +1763,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 				}
 
 				// If IPOM 8.0
-				if ( (int)this.m_securityVersion >= 16 )
+				if ( this.m_securityVersion >= ManagedSecSettingsVersion.Version16 )
 				{
 					// If Web Management is turned on ... we need to allow web services to be on ( and display grey)
 					if ( detail.ID == (uint)CManagedSecurityRecord.NonRemovableServiceAccessRights.AllowRemoteAccess || detail.ID == (uint)CManagedSecurityRecord.NonRemovableServiceAccessRights.AllowWriteDirectory )
@@ -1809,7 +1809,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 						}
 					}
 					// If no Directory Rights then ensure
-					if ( (int)this.m_securityVersion >= 16 )
+					if ( this.m_securityVersion >= ManagedSecSettingsVersion.Version16 )
 					{
 						// If neither of the two rights is checked, every web manager box is
 						// cleared. The handler stays attached here, so each clear goes through
@@ -1874,7 +1874,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 				}
 
 				// If IPOM 8.0
-				if ( (int)this.m_securityVersion >= 16 )
+				if ( this.m_securityVersion >= ManagedSecSettingsVersion.Version16 )
 				{
 					// When we select .. we need to check Logout Session and AllowNotfications
 					if ( e.Item.Checked )

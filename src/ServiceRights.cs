@@ -56,7 +56,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         {
             set
             {
-                this.m_edtDomainGUID.Text = value as string;
+                this.m_edtDomainGUID.Text = value;
             }
         }
 
@@ -73,7 +73,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                 // therefore never writes to the record or raises OnDirty.
                 m_bLoading = true;
 
-                m_ManagedCfgSecService = value as ManagedCfgSecService;
+                m_ManagedCfgSecService = value;
 
                 // A null record returns here, leaving the controls showing the previous service.
                 if (m_ManagedCfgSecService == null)
@@ -81,7 +81,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                 // The resource key is the ServiceType enum member name. When no resource exists,
                 // both m_edtServiceType and lblService keep the text from the previous record.
-                String sText = Properties.Resources.ResourceManager.GetString(m_ManagedCfgSecService.ServiceType.ToString() as string);
+                String sText = Properties.Resources.ResourceManager.GetString(m_ManagedCfgSecService.ServiceType.ToString());
 
                 // If there is no resource for the service type then leave the text unchanged
                 if (sText != null)
