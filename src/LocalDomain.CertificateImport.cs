@@ -267,7 +267,6 @@ namespace Galdevia.JalvaNo.SecurityManager
         {
             CertCollection collection = new CertCollection();
             List<Section> contents = GetContentsFromCertFile(strFileName);
-            System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
             if (contents != null && contents.Count > 0)
             {
                 bool onlyCertificates = true;
@@ -483,9 +482,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                             int firstIndex = strContent.IndexOf(sectionBegin1, beginIndex + sectionBegin.Length);
                             if (beginIndex != -1 && firstIndex != -1)
                             {
-                                int startIndex1 = beginIndex + sectionBegin.Length;
-                                int num1 = firstIndex - startIndex1;
-                                string strBeginText = strContent.Substring(startIndex1, num1);
+                                int labelStart = beginIndex + sectionBegin.Length;
+                                int labelLength = firstIndex - labelStart;
+                                string strBeginText = strContent.Substring(labelStart, labelLength);
                                 // For "-----BEGIN X-----", firstIndex is the dash run after X, so
                                 // the body starts five characters later and runs up to "-----END
                                 // ".
@@ -495,9 +494,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                                     int lastIndex = strContent.IndexOf(sectionEnd1, endIndex + sectionEnd.Length);
                                     if (lastIndex != -1)
                                     {
-                                        startIndex1 = endIndex + sectionEnd.Length;
-                                        num1 = lastIndex - startIndex1;
-                                        string strEndText = strContent.Substring(startIndex1, num1);
+                                        labelStart = endIndex + sectionEnd.Length;
+                                        labelLength = lastIndex - labelStart;
+                                        string strEndText = strContent.Substring(labelStart, labelLength);
                                         // A section whose END label differs from its BEGIN label
                                         // is skipped. Scanning then moves past this BEGIN only,
                                         // through the check below.
@@ -612,8 +611,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                         // with private parameters, and that throw is not caught here.
                         rsaWithKeyAccess.ExportParameters(true);
                         byte[] rawData = cert.Export(X509ContentType.Cert);
-                        ArrayList arrPermissionList = new ArrayList();
-                        arrPermissionList.AddRange(rawData);
+                        ArrayList arrCertificateData = new ArrayList();
+                        arrCertificateData.AddRange(rawData);
                         if (m_CertType == ServerCertType.Telephony)
                         {
                             // The current certificate is deleted before AssignCertificate runs. So
@@ -640,16 +639,16 @@ namespace Galdevia.JalvaNo.SecurityManager
                             }
                             // The bytes are raw DER from Export(Cert), labelled PKCS7 for the
                             // managed entry, one boxed byte per element.
-                            ManagedCfgSecCertificateEntry securityCertificate = new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PKCS7, arrPermissionList);
+                            ManagedCfgSecCertificateEntry securityCertificate = new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PKCS7, arrCertificateData);
                             bool bStatus = ManagedSecLocal.AssignCertificate_Tel(securityCertificate);
                             if (bStatus)
                             {
                                 btnViewCertTel.Enabled = true;
                                 btnDeleteCertTel.Enabled = true;
                                 // Listeners are told only after a successful assignment.
-                                if (n != null)
+                                if (m_OnDirty != null)
                                 {
-                                    n(this);
+                                    m_OnDirty(this);
                                 }
                                 lblIssuedToTelephony.Text = SecurityValidation.GetCommonName(cert);
                             }
@@ -674,15 +673,15 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 ManagedSecLocal.DomainPrivateKey = strPrivateKey;
                                 ManagedSecLocal.DomainPrivateKeySize = (ushort)strPrivateKey.Length;
                             }
-                            ManagedCfgSecCertificateEntry securityCertificate = new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PKCS7, arrPermissionList);
+                            ManagedCfgSecCertificateEntry securityCertificate = new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PKCS7, arrCertificateData);
                             bool bStatus = ManagedSecLocal.AssignCertificate(securityCertificate);
                             if (bStatus)
                             {
                                 btnViewCert.Enabled = true;
                                 btnDeleteCert.Enabled = true;
-                                if (n != null)
+                                if (m_OnDirty != null)
                                 {
-                                    n(this);
+                                    m_OnDirty(this);
                                 }
                                 lblIssuedTo.Text = SecurityValidation.GetCommonName(cert);
                             }
@@ -721,8 +720,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                     if ((strParam.Contains("BEGIN RSA PRIVATE KEY") && strParam.Contains("END RSA PRIVATE KEY")) ||
                         (strParam.Contains("BEGIN PRIVATE KEY") && strParam.Contains("END PRIVATE KEY")))
                     {
-                        string[] array = strParam.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                        var list = new ArrayList(array);
+                        string[] lines = strParam.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                        var list = new ArrayList(lines);
                         list.RemoveAt(list.Count - 1);
                         list.RemoveAt(0);
                         var sb = new StringBuilder();
@@ -821,9 +820,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                                     btnViewCertTel.Enabled = true;
                                     btnDeleteCertTel.Enabled = true;
                                     UpdateData(false);
-                                    if (n != null)
+                                    if (m_OnDirty != null)
                                     {
-                                        n(this);
+                                        m_OnDirty(this);
                                     }
                                     lblIssuedToTelephony.Text = SecurityValidation.GetCommonName(cert);
                                 }
@@ -862,9 +861,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                             btnViewCert.Enabled = true;
                             btnDeleteCert.Enabled = true;
                             UpdateData(false);
-                            if (n != null)
+                            if (m_OnDirty != null)
                             {
-                                n(this);
+                                m_OnDirty(this);
                             }
                             lblIssuedTo.Text = SecurityValidation.GetCommonName(cert);
                         }
@@ -904,16 +903,16 @@ namespace Galdevia.JalvaNo.SecurityManager
                 {
                     // Encode data in ManagedX509CertificateEncoding.PKCS7 Encoding.
                     byte[] rawData = cert.Export(X509ContentType.Cert);
-                    ArrayList arrPermissionList = new ArrayList();
-                    arrPermissionList.AddRange(rawData);
-                    ManagedCfgSecCertificateEntry securityCertificate = new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PKCS7, arrPermissionList);
+                    ArrayList arrCertificateData = new ArrayList();
+                    arrCertificateData.AddRange(rawData);
+                    ManagedCfgSecCertificateEntry securityCertificate = new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PKCS7, arrCertificateData);
                     bool bStatus = ManagedSecLocal.AddIPOCertificate(securityCertificate);
                     if (bStatus)
                     {
                         UpdateData(false);
-                        if (n != null)
+                        if (m_OnDirty != null)
                         {
-                            n(this);
+                            m_OnDirty(this);
                         }
                     }
                 }

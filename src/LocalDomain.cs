@@ -16,7 +16,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 {
     public partial class LocalDomain : UserControl, IHelpDetails
     {
-        private FireDirty n;
+        private FireDirty m_OnDirty;
         private ServerCertType m_CertType;
         private bool m_bLoading;
         private ManagedCfgSecDomain m_ManagedSecLocal;
@@ -40,8 +40,8 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         public event FireDirty OnDirty
         {
-            add { n += value; }
-            remove { n -= value; }
+            add { m_OnDirty += value; }
+            remove { m_OnDirty -= value; }
         }
 
         public LocalDomain()
@@ -156,8 +156,8 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// </summary>
         public bool UpdateData(bool bWrite)
         {
-            ManagedCfgSecDomain m = m_ManagedSecLocal;
-            if (m == null)
+            ManagedCfgSecDomain domain = m_ManagedSecLocal;
+            if (domain == null)
                 return false;
             if (bWrite)
             {
@@ -170,26 +170,26 @@ namespace Galdevia.JalvaNo.SecurityManager
             {
                 managedCfgSecDomainBindingSource.ResetBindings(false);
                 errorProvider1.Clear();
-                chkEASGEnabled.Checked = m.EASGEnabled;
-                tbEASGTermsAccepted.Text = m.EASGTermsAccepted > 0 ? DateTimeOffset.FromUnixTimeSeconds(m.EASGTermsAccepted).LocalDateTime.ToString() : string.Empty;
-                SelectIndex(cbEASGInterfaces, m.EASGInterface);
-                SelectIndex(cbMinSecLevel, m.MinSecurityLevel);
-                SelectIndex(cmbUseDifferentIdCert, m.Tel_IdentityCertificateUse);
-                m_cboClientCertificateChecks.SelectedValue = m.CertificateCheckLevel;
-                m_cboClientCertificateChecksTE.SelectedValue = m.CertificateCheckLevelTE;
-                updHTTPNonSecPort.Value = m.HttpPort;
-                updHTTPSecPort.Value = m.HttpsPort;
-                updWSNonSecPort.Value = m.WebSocketPort;
-                updWSSecPort.Value = m.WebSocketSecurePort;
-                m_edtLegacyConfigurationPassword.Text = m.LegacySystemPassword;
-                m_edtVMProPassword.Text = m.LegacyVMProPassword;
-                m_edtMonitorPassword.Text = m.LegacyMonitorPassword;
-                lblIssuedTo.Text = CommonName(m.ServerCertificates);
-                lblIssuedToTelephony.Text = CommonName(m.ServerCertificates_Tel);
-                btnViewCert.Enabled = btnDeleteCert.Enabled = m.ServerCertificates.Count > 0;
-                btnViewCertTel.Enabled = btnDeleteCertTel.Enabled = m.ServerCertificates_Tel.Count > 0;
+                chkEASGEnabled.Checked = domain.EASGEnabled;
+                tbEASGTermsAccepted.Text = domain.EASGTermsAccepted > 0 ? DateTimeOffset.FromUnixTimeSeconds(domain.EASGTermsAccepted).LocalDateTime.ToString() : string.Empty;
+                SelectIndex(cbEASGInterfaces, domain.EASGInterface);
+                SelectIndex(cbMinSecLevel, domain.MinSecurityLevel);
+                SelectIndex(cmbUseDifferentIdCert, domain.Tel_IdentityCertificateUse);
+                m_cboClientCertificateChecks.SelectedValue = domain.CertificateCheckLevel;
+                m_cboClientCertificateChecksTE.SelectedValue = domain.CertificateCheckLevelTE;
+                updHTTPNonSecPort.Value = domain.HttpPort;
+                updHTTPSecPort.Value = domain.HttpsPort;
+                updWSNonSecPort.Value = domain.WebSocketPort;
+                updWSSecPort.Value = domain.WebSocketSecurePort;
+                m_edtLegacyConfigurationPassword.Text = domain.LegacySystemPassword;
+                m_edtVMProPassword.Text = domain.LegacyVMProPassword;
+                m_edtMonitorPassword.Text = domain.LegacyMonitorPassword;
+                lblIssuedTo.Text = CommonName(domain.ServerCertificates);
+                lblIssuedToTelephony.Text = CommonName(domain.ServerCertificates_Tel);
+                btnViewCert.Enabled = btnDeleteCert.Enabled = domain.ServerCertificates.Count > 0;
+                btnViewCertTel.Enabled = btnDeleteCertTel.Enabled = domain.ServerCertificates_Tel.Count > 0;
                 m_lstJalvaNoCertificateStore.Items.Clear();
-                foreach (ManagedCfgSecCertificateEntry entry in m.IPOCertificates)
+                foreach (ManagedCfgSecCertificateEntry entry in domain.IPOCertificates)
                 {
                     try
                     {
@@ -211,7 +211,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         public bool IsVersion8AndHigher()
         {
-            return m_CfgSecurity != null && m_CfgSecurity.GlobalSecurity != null && m_CfgSecurity.GlobalSecurity.Version >= 8;
+            return m_CfgSecurity != null && m_CfgSecurity.GlobalSecurity != null && m_CfgSecurity.GlobalSecurity.Version >= (int)ManagedSecSettingsVersion.Version8;
         }
 
         /// <summary>
@@ -280,10 +280,10 @@ namespace Galdevia.JalvaNo.SecurityManager
         {
             if (rsa == null)
                 return null;
-            RSAParameters p = rsa.ExportParameters(true);
+            RSAParameters keyParameters = rsa.ExportParameters(true);
             byte[] zero = DerInteger(new byte[] { 0 });
-            byte[] rsaPrivateKey = Der(0x30, zero, DerInteger(p.Modulus), DerInteger(p.Exponent), DerInteger(p.D),
-                DerInteger(p.P), DerInteger(p.Q), DerInteger(p.DP), DerInteger(p.DQ), DerInteger(p.InverseQ));
+            byte[] rsaPrivateKey = Der(0x30, zero, DerInteger(keyParameters.Modulus), DerInteger(keyParameters.Exponent), DerInteger(keyParameters.D),
+                DerInteger(keyParameters.P), DerInteger(keyParameters.Q), DerInteger(keyParameters.DP), DerInteger(keyParameters.DQ), DerInteger(keyParameters.InverseQ));
             // AlgorithmIdentifier: rsaEncryption (1.2.840.113549.1.1.1) with NULL parameters.
             byte[] algorithm = { 0x30, 0x0D, 0x06, 0x09, 0x2A, 0x86, 0x48, 0x86, 0xF7, 0x0D, 0x01, 0x01, 0x01, 0x05, 0x00 };
             SecurityValidation.IsPrivateKeyConvertedToBase64 = true;
@@ -338,9 +338,9 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         private void SetDirty()
         {
-            if (!m_bLoading && n != null)
+            if (!m_bLoading && m_OnDirty != null)
             {
-                n(this);
+                m_OnDirty(this);
             }
         }
 
@@ -501,9 +501,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                 bStatus = ManagedSecLocal.AssignCertificate(securityCertificate);
             }
             UpdateData(false);
-            if (bStatus && n != null)
+            if (bStatus && m_OnDirty != null)
             {
-                n(this);
+                m_OnDirty(this);
             }
             return bStatus;
         }
@@ -578,9 +578,9 @@ namespace Galdevia.JalvaNo.SecurityManager
             else if (AddTrustedCertificates(collection.TCSCertificates) > 0)
             {
                 UpdateData(false);
-                if (n != null)
+                if (m_OnDirty != null)
                 {
-                    n(this);
+                    m_OnDirty(this);
                 }
                 MessageBox.Show(Resources.CERT_IMPORT_TCS_SUCCESSFULL, Resources.CERT_MSG_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -668,9 +668,9 @@ namespace Galdevia.JalvaNo.SecurityManager
             else
                 ManagedSecLocal.DeleteCertificate();
             UpdateData(false);
-            if (n != null)
+            if (m_OnDirty != null)
             {
-                n(this);
+                m_OnDirty(this);
             }
         }
 
@@ -681,9 +681,9 @@ namespace Galdevia.JalvaNo.SecurityManager
             {
                 ManagedSecLocal.IPOCertificates.Remove(helper.ManagedCfgSecCertificate);
                 UpdateData(false);
-                if (n != null)
+                if (m_OnDirty != null)
                 {
-                    n(this);
+                    m_OnDirty(this);
                 }
             }
         }

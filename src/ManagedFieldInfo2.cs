@@ -31,9 +31,9 @@ namespace Galdevia.JalvaNo.SecurityManager
         {
             if (obj is ManagedFieldInfo2)
             {
-                ManagedFieldInfo2 c = (ManagedFieldInfo2)obj;
-                if (_name == c.Name &&
-                _displayName == c.DisplayName)
+                ManagedFieldInfo2 other = (ManagedFieldInfo2)obj;
+                if (_name == other.Name &&
+                _displayName == other.DisplayName)
                 {
                     return true;
                 }

@@ -16,22 +16,21 @@ namespace Galdevia.JalvaNo.SecurityManager
         ManagedCfgSecCertificateEntry m_cert;
         public X509Certificate2Helper(ManagedCfgSecCertificateEntry  cert)
         {
-            byte[] b1;
+            byte[] rawData;
             // Every element of CertificateData must be a byte, or ToArray throws. If the bytes are
             // not a certificate, the X509Certificate2 constructor throws.
-            b1 = (byte[])cert.CertificateData.ToArray(typeof(byte));
-            m_xcert = new System.Security.Cryptography.X509Certificates.X509Certificate2(b1);
+            rawData = (byte[])cert.CertificateData.ToArray(typeof(byte));
+            m_xcert = new System.Security.Cryptography.X509Certificates.X509Certificate2(rawData);
             m_cert = cert;
         }
         public static ManagedCfgSecCertificateEntry X509toManagedCertificate(System.Security.Cryptography.X509Certificates.X509Certificate2 cert)
         {
-            System.Collections.ArrayList a1 = new System.Collections.ArrayList();
+            System.Collections.ArrayList certificateData = new System.Collections.ArrayList();
             // GetRawCertData gives only the certificate's encoded bytes, so no private key is
             // carried over.
-            a1.AddRange(cert.GetRawCertData());
-            System.Security.Cryptography.X509Certificates.X509ContentType xcontentType = System.Security.Cryptography.X509Certificates.X509Certificate2.GetCertContentType((byte[])a1.ToArray(typeof(byte)));
-            ManagedCfgSecCertificateEntry m1 = new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PFX, a1);
-            return m1;
+            certificateData.AddRange(cert.GetRawCertData());
+            System.Security.Cryptography.X509Certificates.X509ContentType xcontentType = System.Security.Cryptography.X509Certificates.X509Certificate2.GetCertContentType((byte[])certificateData.ToArray(typeof(byte)));
+            return new ManagedCfgSecCertificateEntry(ManagedX509CertificateEncoding.PFX, certificateData);
         }
         public string Text
         {
