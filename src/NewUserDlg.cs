@@ -161,8 +161,7 @@ namespace Galdevia.JalvaNo.SecurityManager
 
         private void edt_TextChanged(object sender, System.EventArgs e)
         {
-            CancelEventArgs c = new CancelEventArgs();
-            EnableOK(c);
+            EnableOK(new CancelEventArgs());
             
             TextBox tbx = sender as TextBox;
             // Password boxes are matched by their control Name, so renaming either box in the

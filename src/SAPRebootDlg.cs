@@ -113,8 +113,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                     while (nRetryCount < 3)
                     {
                         Galdevia.JalvaNo.SecurityManager.DataServices.ServiceAccessHost ioCS = IPOConfigServiceAccess.Login(system, m_bSecure);
-                        // A result of -2 ends the whole attempt at once, with no retry.
-                        if (ioCS.iRet == -2)
+                        // A comms timeout ends the whole attempt at once, with no retry.
+                        if (ioCS.iRet == (int)IPOConfigServiceAccess.eMsgErr.ErrCommsTimeout)
                         {
                             MessageBox.Show(Resources.SOCKET_EXCEPTION_ERROR, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -174,40 +174,40 @@ namespace Galdevia.JalvaNo.SecurityManager
                             {
                                 if (ioa != null && ioa.Result != null && ioa.Result.Status == eStatus.Succeeded)
                                 {
-                                    using (IPOConfigServiceAccess ConfigurationServiceAccess = ioa)
+                                    using (ioa)
                                     {
                                         long[] msgRights = ioa.GetConfigurationAccess();
 
                                         // Payload layout is outgoing flag, incoming flag, hour,
                                         // minute. For example, outgoing barring at "14:30" gives
                                         // {1, 0, 14, 30}.
-                                        byte[] nd = new byte[4];
-                                        byte[] data2;
+                                        byte[] commandData = new byte[4];
+                                        byte[] responseData;
 
-                                        nd[0] = chkOutgoing.Checked ? Convert.ToByte(1) : Convert.ToByte(0); //sets sap outgoing barring
-                                        nd[1] = chkIncoming.Checked ? Convert.ToByte(1) : Convert.ToByte(0); //sets sap incoming barring
+                                        commandData[0] = chkOutgoing.Checked ? Convert.ToByte(1) : Convert.ToByte(0); //sets sap outgoing barring
+                                        commandData[1] = chkIncoming.Checked ? Convert.ToByte(1) : Convert.ToByte(0); //sets sap incoming barring
                                         string reboottime = m_dateTimePicker.Text;
                                         string[] hhmm = reboottime.Split(':');
                                         // Relies on the Validating check for exactly two parts.
                                         // Hours 0 to 23 and minutes 0 to 59 fit in a byte.
-                                        nd[2] = byte.Parse(hhmm[0]);
-                                        nd[3] = byte.Parse(hhmm[1]);
+                                        commandData[2] = byte.Parse(hhmm[0]);
+                                        commandData[3] = byte.Parse(hhmm[1]);
                                         if (m_rbRebootRadioButton.Checked && IPOConfigServiceAccess.HasRights(msgRights, ManagedConfigServiceAccessType.BootReboot))
                                         {
                                             // Immediate reboot sends no payload bytes.
-                                            bRet = ioa.SwitchCommand(IPOServiceAccess.eConfigurationAdminMsgID.Reboot, 0, ref nd, out data2);
+                                            bRet = ioa.SwitchCommand(IPOServiceAccess.eConfigurationAdminMsgID.Reboot, 0, ref commandData, out responseData);
                                         }
                                         else if (m_rbTimedRebootButton.Checked && IPOConfigServiceAccess.HasRights(msgRights, ManagedConfigServiceAccessType.BootRebootTimeOfDay))
                                         {
                                             // Timed reboot sends all four bytes: barring flags and
                                             // time.
-                                            bRet = ioa.SwitchCommand(IPOServiceAccess.eConfigurationAdminMsgID.RebootTOD, 4, ref nd, out data2);
+                                            bRet = ioa.SwitchCommand(IPOServiceAccess.eConfigurationAdminMsgID.RebootTOD, 4, ref commandData, out responseData);
                                         }
                                         else if (m_rbWhenFreeRadioButton.Checked && IPOConfigServiceAccess.HasRights(msgRights, ManagedConfigServiceAccessType.BootRebootNextReboot))
                                         {
                                             // Reboot when free sends only the two barring flags,
                                             // so the time is ignored.
-                                            bRet = ioa.SwitchCommand(IPOServiceAccess.eConfigurationAdminMsgID.RebootWhenFree, 2, ref nd, out data2);
+                                            bRet = ioa.SwitchCommand(IPOServiceAccess.eConfigurationAdminMsgID.RebootWhenFree, 2, ref commandData, out responseData);
                                         }
 
                                     }
@@ -312,7 +312,7 @@ namespace Galdevia.JalvaNo.SecurityManager
         /// Wired to the immediate reboot button. It runs on both check and uncheck and always
         /// disables barring.
         /// </summary>
-        private void m_rbMergeRadioButton_CheckedChanged(object sender, EventArgs e)
+        private void m_rbRebootRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             DisableBarring();
         }
@@ -407,7 +407,7 @@ namespace Galdevia.JalvaNo.SecurityManager
             this.m_rbRebootRadioButton.TabStop = true;
             this.m_rbRebootRadioButton.Tag = "Immediate";
             this.m_rbRebootRadioButton.UseVisualStyleBackColor = true;
-            this.m_rbRebootRadioButton.CheckedChanged += new System.EventHandler(this.m_rbMergeRadioButton_CheckedChanged);
+            this.m_rbRebootRadioButton.CheckedChanged += new System.EventHandler(this.m_rbRebootRadioButton_CheckedChanged);
             // 
             // m_dateTimePicker
             // 

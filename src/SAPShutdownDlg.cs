@@ -112,7 +112,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                         ServiceAccessHost isah = IPOConfigServiceAccess.Login(system, m_bSecure);
                         // A socket failure aborts at once rather than using up the remaining
                         // passes.
-                        if (isah.iRet == -2)
+                        if (isah.iRet == (int)IPOConfigServiceAccess.eMsgErr.ErrCommsTimeout)
                         {
                             MessageBox.Show(Resources.SOCKET_EXCEPTION_ERROR, Resources.ERRORSTR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -161,8 +161,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                         {
                             if ((loginServiceAccess != null) && (loginServiceAccess.Result != null) && (loginServiceAccess.Result.Status == eStatus.Succeeded))
                             {
-                                IPOConfigServiceAccess isa = loginServiceAccess;
-                                using (isa)
+                                using (loginServiceAccess)
                                 {
                                     // get configuration rights
                                     long[] rightsBits = loginServiceAccess.GetConfigurationAccess();
@@ -215,11 +214,11 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 }
                                 else
                                 {
-                                    var t = new TimeSpan((int)hours, (int)minutes, 0);
+                                    var shutdownLength = new TimeSpan((int)hours, (int)minutes, 0);
                                     // The restart time is taken from the local clock when the user
                                     // confirms. Choosing 01:30 at 14:00 reports 15:30 the same
                                     // day.
-                                    var time = DateTime.Now + t;
+                                    var time = DateTime.Now + shutdownLength;
                                     if (system.Type == "IP 500 V2" || system.Type == "IP 500 V3" || system.Type == "IP 500")
                                     {
                                         resetString = string.Format(Resources.SHUTDOWNRESETTIME, time.ToString("dd MMMM yyyy, HH:mm"));
