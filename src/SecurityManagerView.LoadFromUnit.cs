@@ -269,7 +269,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                     int attempts = 0;
 
                     // Give the user three attempts to get something that can support password changing. i.e. logging in (IPO 3.0 or IPO 2.1 with service pack)
-                    MemoryStream ms1 = null;
+                    MemoryStream ms = null;
                     // Each pass logs in again. The loop repeats only while userResult is Retry.
                     do
                     {
@@ -361,9 +361,9 @@ namespace Galdevia.JalvaNo.SecurityManager
                                     m_appData.SecureCommunications, ref sMsg, 1))
                                 {
                                     bRights = (Byte)1;
-                                    ServiceAccessHost loginResult1 = IPOSecurityServiceAccess.Login(m_CurrentWISystem, m_appData.SecureCommunications, bRights);
+                                    ServiceAccessHost reLoginResult = IPOSecurityServiceAccess.Login(m_CurrentWISystem, m_appData.SecureCommunications, bRights);
 
-                                    ipoServiceAccess = loginResult1.ServiceAccess as IPOSecurityServiceAccess;
+                                    ipoServiceAccess = reLoginResult.ServiceAccess as IPOSecurityServiceAccess;
 
                                     if (ipoServiceAccess == null || (ipoServiceAccess != null && ipoServiceAccess.Result != null && ipoServiceAccess.Result.Status == eStatus.Failed))
                                     {
@@ -378,7 +378,7 @@ namespace Galdevia.JalvaNo.SecurityManager
                                         if (ipoServiceAccess != null && ipoServiceAccess.Result != null &&
                                             ipoServiceAccess.Result.Status == eStatus.Succeeded && !ipoServiceAccess.IsIPOServiceAccessDisposed)
                                         {
-                                            ms1 = ipoServiceAccess.LoadIPOSecurityData();
+                                            ms = ipoServiceAccess.LoadIPOSecurityData();
                                         }
                                     }
                                 }
@@ -521,14 +521,14 @@ namespace Galdevia.JalvaNo.SecurityManager
                                 if (ipoServiceAccess != null && ipoServiceAccess.Result != null &&
                                     ipoServiceAccess.Result.Status == eStatus.Succeeded && !ipoServiceAccess.IsIPOServiceAccessDisposed)
                                 {
-                                    ms1 = ipoServiceAccess.LoadIPOSecurityData();
+                                    ms = ipoServiceAccess.LoadIPOSecurityData();
                                 }
                             }
                         }
                     } while (userResult == DialogResult.Retry);
 
                     // Success here needs the access object, its Result and the loaded stream.
-                    if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ms1 != null)
+                    if (ipoServiceAccess != null && ipoServiceAccess.Result != null && ms != null)
                     {
                         if (m_ManagedCfgSecurity != null)
                         {
@@ -542,8 +542,8 @@ namespace Galdevia.JalvaNo.SecurityManager
                         }
                         m_ManagedCfgSecurityPersist = new ManagedCfgSecurity();
 
-                        m_ManagedCfgSecurity.OpenConfigStream(ms1);
-                        m_ManagedCfgSecurityPersist.OpenConfigStream(ms1);
+                        m_ManagedCfgSecurity.OpenConfigStream(ms);
+                        m_ManagedCfgSecurityPersist.OpenConfigStream(ms);
 
                         CanClose = true;
                         NeedsSend = false;
@@ -552,8 +552,8 @@ namespace Galdevia.JalvaNo.SecurityManager
 
                         m_SecurityValidation.ManagedCfgSecurity = m_ManagedCfgSecurity;
 
-                        ms1.Close();
-                        ms1 = null;
+                        ms.Close();
+                        ms = null;
 
                         //if you have yet to load the windows since have pressed cancel earlier once then dont load the 
                         //tree, this should only be done in when you have reached the main security ui window since
